@@ -1,0 +1,34 @@
+using Com.Google.Android.Gms.Common.Api;
+
+namespace Com.Google.Android.Gms.Games.Stats
+{
+    public interface PlayerStats
+    {
+        float getAverageSessionLength();
+        float getChurnProbability();
+        int getDaysSinceLastPlayed();
+        int getNumberOfPurchases();
+        int getNumberOfSessions();
+        float getSessionPercentile();
+        float getSpendPercentile();
+        float getSpendProbability();
+        float getHighSpenderProbability();
+        float getTotalSpendNext28Days();
+    }
+
+    /// <summary>
+    /// The stats arrive asynchronously through the returned pending result.
+    /// </summary>
+    public interface Stats
+    {
+        PendingResult<Stats_LoadPlayerStatsResultObject> loadPlayerStats(GoogleApiClient apiClient, bool forceReload);
+    }
+
+    /// <summary>
+    /// Inherits getStatus from Result alongside the loaded player stats.
+    /// </summary>
+    public interface Stats_LoadPlayerStatsResult : Result
+    {
+        PlayerStats getPlayerStats();
+    }
+}

@@ -1,0 +1,8 @@
+using UnityEngine;
+
+/// <summary>
+/// Empty component; it carries no behaviour of its own.
+/// </summary>
+public class HandHammer : MonoBehaviour
+{
+}

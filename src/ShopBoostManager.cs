@@ -1,0 +1,47 @@
+using UnityEngine;
+using UnityEngine.UI;
+
+/// <summary>
+/// Inspector data for one shop boost, copied into a BoostItem card on start.
+/// </summary>
+[System.Serializable]
+public class DataBoostItem
+{
+    public string boostName;
+    public BoostType boostType;
+    public int amount;
+    public int ratio;
+    public int price;
+    public string description;
+}
+public class ShopBoostManager : MonoBehaviour
+{
+    public Transform content;
+    public GameObject objBoostItemStruct;
+    [SerializeField]
+    public DataBoostItem[] listDataBoostItem;
+    void Start()
+    {
+        InitListBoostItem();
+    }
+    private void InitListBoostItem()
+    {
+        foreach (DataBoostItem current in listDataBoostItem)
+        {
+            // Each entry clones the template; it is activated last so the card is fully filled
+            // before it shows.
+            GameObject gameObject = Object.Instantiate<GameObject>(objBoostItemStruct);
+            BoostItem component = gameObject.GetComponent<BoostItem>();
+            component.boostType = current.boostType;
+            component.boostName = current.boostName;
+            component.ratio = current.ratio;
+            component.price = current.price;
+            component.amount = current.amount;
+            component.description = current.description;
+            gameObject.transform.SetParent(this.content);
+            // Scale is reset because parenting under the UI content can change it.
+            gameObject.transform.localScale = Vector3.one;
+            gameObject.SetActive(true);
+        }
+    }
+}
