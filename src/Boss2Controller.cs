@@ -175,7 +175,7 @@ public class Boss2Controller : Body
     }
     void InitBlood()
     {
-        BloodManager.InitBlood(posInitBlood.position);
+        Blood.GetBlood(2, posInitBlood.position);
     }
     void Die()
     {

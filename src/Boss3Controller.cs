@@ -124,7 +124,7 @@ public class Boss3Controller : Body
     }
     void InitBlood()
     {
-        BloodManager.InitBlood(posInitBlood.position);
+        Blood.GetBlood(2, posInitBlood.position);
     }
     void Die()
     {

@@ -220,7 +220,7 @@ public class BossController : Body
     }
     void InitBlood()
     {
-        BloodManager.InitBlood(posInitBlood.position);
+        Blood.GetBlood(2, posInitBlood.position);
     }
     void Acttack()
     {

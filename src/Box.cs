@@ -69,7 +69,7 @@ public class Box : MonoBehaviour
         Effect.Play();
         groundHp.SetActive(false);
 
-        if (boxType == BoxType.CoinCase)
+        if (boxType == BoxType.Box)
         {
             // Drops a non-coin item one unit above the crate.
             string nameItem = GameManager_Controll.Instance.itemManager.GetNameItemNotCoin();

@@ -54,6 +54,8 @@ public class DataGame : TSingleton<DataGame> {
 		this.gem = GetGem ();
 		this.cardFree = GetCardFree ();
 		this.levelPlayer = GetLevelPlayer ();
+		this.experience = GetExperiencePlayer ();
+		this.experienceCapacity = GetExperienceCapacityPlayer ();
 	}
 	
 	/// <summary>

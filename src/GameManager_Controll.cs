@@ -2,7 +2,6 @@ using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;
 
-using I2.Loc;
 
 /// <summary>
 /// Central scene controller for a level: player movement, camera, enemy spawning, boss, coins and

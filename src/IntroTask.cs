@@ -45,7 +45,7 @@ public class IntroTask : MonoBehaviour {
 	/// Exactly one info panel is activated, chosen by the current mission type.
 	/// </summary>
 	private void ShowInfoTask(){ 
-		if(TaskManager.instance.missionType == MissionType.Kill ){
+		if(TaskManager.instance.missionType == MissionType.KillZombie ){
 			txtDescription.text = textTaskKillZombie;
 			infoTaskKill.SetActive(true);
 		}else if(TaskManager.instance.missionType == MissionType.Time){

@@ -20,10 +20,15 @@ public class TSingleton<T> : MonoBehaviour where T : UnityEngine.Object
             if (TSingleton<T>.m_Instance == null)
             {
                 TSingleton<T>.m_Instance = (T)FindObjectOfType(typeof(T));
-                // Unless flagged otherwise, the found instance survives scene loads.
+                // The found instance's GameObject survives scene loads unless that instance's
+                // m_IsNeedDestroy is set; nothing is kept when none is found.
+                if(m_Instance != null)
+                {
+                m_IsNeedDestroyRef = (m_Instance as TSingleton<T>).m_IsNeedDestroy;
                 if(!m_IsNeedDestroyRef)
                 {
-                DontDestroyOnLoad((T)m_Instance as GameObject);
+                DontDestroyOnLoad(m_Instance);
+                }
                 }
             }
             return TSingleton<T>.m_Instance;

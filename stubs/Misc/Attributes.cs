@@ -1,0 +1,21 @@
+// Stand-in for the Unity engine's script attributes (not the Unity engine's types): markers the stand-in reads.
+using System;
+
+namespace UnityEngine
+{
+    /// <summary>Marks a non-public field as saved and cloned (JsonUtility, Instantiate).</summary>
+    [AttributeUsage(AttributeTargets.Field)]
+    public sealed class SerializeField : Attribute { }
+
+    /// <summary>Inspector heading; no inspector here, the text is only kept.</summary>
+    [AttributeUsage(AttributeTargets.Field, AllowMultiple = true)]
+    public class HeaderAttribute : Attribute
+    {
+        public readonly string header;
+        public HeaderAttribute(string header) { this.header = header; }
+    }
+
+    /// <summary>Editor-mode marker; there is no editor here, so it has no effect.</summary>
+    [AttributeUsage(AttributeTargets.Class)]
+    public sealed class ExecuteInEditMode : Attribute { }
+}
