@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using UnityEngine;
-using UnityEngine.UI;
 
 /// <summary>
 /// The Game scene's prefabs, as the editor's prefab files would hold them: the pooled enemies, bullets,
@@ -27,10 +26,10 @@ public static partial class GamePrefabs
         {
             bodyObject = new[]
             {
-                Stats("Zombie1", 60, 5, 0.8f, 1.5f, 10, 5, 20),
-                Stats("Zombie2", 80, 6, 1f, 1.5f, 15, 8, 25),
-                Stats("Zombie3", 100, 8, 0.7f, 1.5f, 20, 10, 30),
-                Stats("Dog", 40, 4, 2f, 0.5f, 10, 5, 15),
+                Stats("Zombie1", 60, 5, 1.2f, 1.5f, 10, 5, 20),
+                Stats("Zombie2", 80, 6, 1.5f, 1.5f, 15, 8, 25),
+                Stats("Zombie3", 100, 8, 1f, 1.5f, 20, 10, 30),
+                Stats("Dog", 40, 4, 2.5f, 0.5f, 10, 5, 15),
             }
         };
         PoolManager pool = root.AddComponent<PoolManager>();

@@ -17,11 +17,13 @@ public static partial class GameScene
         PlayerController player = go.AddComponent<PlayerController>();
         player.myName = "Player";
         player.hp = 100;
+        // y is the walking line, not a height: the walk sets the velocity's y to 0 and the roll turns the
+        // collider off, so the body does not fall.
         player.rigi = go.AddComponent<Rigidbody2D>();
+        player.rigi.gravityScale = 0;
         player.boxCollider = go.AddComponent<BoxCollider2D>();
-        // The feet sink a little into the ground so that the body stands on it.
         player.boxCollider.size = new Vector2(0.6f, 1.6f);
-        player.boxCollider.offset = new Vector2(0, 0.78f);
+        player.boxCollider.offset = new Vector2(0, 0.8f);
         game.player = player;
 
         GameObject body = B.Obj("Body", go.transform);
@@ -43,8 +45,8 @@ public static partial class GameScene
 
         // The bullet count label follows the head but is its own object, so it does not flip with the body.
         GameObject amount = B.Obj("AmountBullet", null, false);
-        game.uiManager.txtAmountBullet = B.Text("TextAmountBullet", amount.transform);
-        game.uiManager.imgBullet = Look("ImgBullet", amount.transform, -0.4f, 0).GetComponent<SpriteRenderer>();
+        B.Text("TxtAmountBullet", amount.transform);
+        Look("ImgBullet", amount.transform, -0.4f, 0);
         player.objTextAmountBullet = amount;
         return go;
     }

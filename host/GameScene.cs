@@ -23,7 +23,6 @@ public static partial class GameScene
         game.poolManager = pool;
         game.listBoss = bosses;
         game.listWeaponInfo = DataWeapon.Instance.listWeaponInfo;
-        game.listEnemy = new System.Collections.Generic.List<GameObject>();
         game.posInitBoss = new Vector3(12, Ground, 0);
 
         GameObject camera = Camera(game);
@@ -43,8 +42,8 @@ public static partial class GameScene
         GameObject people = People(game);
         GameObject weather = Weather();
 
-        GameObject canvas = UI(game, weather.GetComponent<WeatherManager>());
         GameObject player = Player(game);
+        GameObject canvas = UI(game, weather.GetComponent<WeatherManager>());
 
         // The pool first (its enemies read DataObject, the scripts' Start reads the pool), then the manager
         // (its Start reloads the weapon data), the weapon selector, then the player, whose Start picks the
@@ -65,7 +64,7 @@ public static partial class GameScene
 
     static GameObject Camera(GameManager_Controll game)
     {
-        GameObject go = B.Obj("Main Camera", null, false);
+        GameObject go = B.Obj("MainCamera", null, false);
         go.tag = "MainCamera";
         go.transform.position = new Vector3(0, 0, -20);
         go.AddComponent<Camera>().orthographicSize = 3.6f;

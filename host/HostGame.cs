@@ -51,7 +51,7 @@ public static class HostGame
                 MenuScene.Build();
                 break;
             case "Game":
-                //GameScene.Build();
+                GameScene.Build();
                 break;
         }
     }
