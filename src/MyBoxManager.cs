@@ -149,6 +149,7 @@ public class MyBoxManager : MonoBehaviour {
 					// Gems are deducted and saved before the unlock key is written.
 					TSingleton<DataGame>.Instance.gem -= priceGameUnlockWeaponBox4;
 					TSingleton<DataGame>.Instance.SaveGem();
+					ShopUpgradeManager.instance.UpdateGem();
 
 					TSingleton<DataGame>.Instance.SaveKeyData(NameObject.WeaponBox4, 1);
 					btnLockWeaponBox4.SetActive(false);
