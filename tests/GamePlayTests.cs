@@ -133,9 +133,12 @@ public class GamePlayTests : Play
         Run("click ButtonIntroOk", "frames 30");
         Assert.False(Shown("PanelIntroTask"));
         Assert.Equal(1f, Time.timeScale);
+        float sky = X("BgSky"), street = X("BgStreet");
         Run("hold D", "frames 50", "release D", "frames 10");
         Assert.InRange(X("Player"), 1.9f, 2.1f);
         Assert.Equal(X("Player"), X("MainCamera"), 2);
+        // The background layers scroll with the walk, the far one fastest.
+        Assert.True(X("BgSky") - sky > X("BgStreet") - street && X("BgStreet") > street);
         Run("hold A", "frames 200", "release A", "frames 10");
         Assert.Equal(-1f, Find("Player").transform.localScale.x);
         Assert.InRange(X("Player"), -6.1f, -5.9f);
@@ -353,12 +356,21 @@ public class GamePlayTests : Play
         WalkTo(gas.transform.position.x + 0.7f);
         Until(() => Alive().Count == 1 && Math.Abs(Alive()[0].transform.position.x - X("Player")) < 1.2f);
         GameObject zombie = Alive()[0];
-        Run("press J", "frames 20", "press J", "frames 10");
+        Run("press J", "frames 20", "press J");
+        // The explosion shakes the camera, which then comes back to its place.
+        float shake = 0;
+        for (int i = 0; i < 10; i++)
+        {
+            Run("frames 1");
+            shake = Math.Max(shake, Math.Abs(Find("MainCamera").transform.position.y));
+        }
+        Assert.True(shake > 0);
         Assert.True(Shown("Explosion"));
         Assert.True(zombie.GetComponent<Body>().isDie);
         Assert.Equal("3", TextOf("TxtTaskKillEnemy"));
         Run("frames 100");
         Assert.False(gas.activeSelf);
+        Assert.Equal(0f, Find("MainCamera").transform.position.y);
     }
 
     // ---- Rules: at most 30% of the mission's enemies alive at once (4 gives 1); once the kill task
