@@ -6,7 +6,7 @@ using System.Collections.Generic;
 namespace UnityEngine
 {
     /// <summary>Which clock an animator runs on.</summary>
-    public enum AnimatorUpdateMode { Normal, AnimatePhysics, UnscaledTime }
+    public enum AnimatorUpdateMode { Normal, UnscaledTime }
 
     /// <summary>One timed action of a clip: runs <c>time</c> seconds after the clip starts.</summary>
     public struct ClipAction

@@ -81,7 +81,7 @@ namespace UnityEngine
             bool all = t.Assembly == s_Stubs;
             foreach (var f in t.GetFields(Fields))
             {
-                if (!all && (f.IsNotSerialized || f.IsInitOnly || !(f.IsPublic || HasSerializeField(f)) || !Serializable(f.FieldType))) continue;
+                if (!all && (f.IsDefined(typeof(NonSerializedAttribute), false) || f.IsInitOnly || !(f.IsPublic || HasSerializeField(f)) || !Serializable(f.FieldType))) continue;
                 f.SetValue(dst, Copy(f.GetValue(src), map, all, depth));
             }
         }
@@ -98,9 +98,12 @@ namespace UnityEngine
             if (t.IsPrimitive || t.IsEnum || t == typeof(string) || typeof(Object).IsAssignableFrom(t)) return true;
             if (t.IsArray) return Serializable(t.GetElementType());
             if (t.IsGenericType && t.GetGenericTypeDefinition() == typeof(List<>)) return Serializable(t.GetGenericArguments()[0]);
-            if (t.IsValueType) return t.Assembly == s_Stubs || t.IsSerializable;
-            return t.IsSerializable && !typeof(Delegate).IsAssignableFrom(t) && !t.IsGenericType && !t.IsAbstract;
+            if (t.IsValueType) return t.Assembly == s_Stubs || Marked(t);
+            return Marked(t) && !typeof(Delegate).IsAssignableFrom(t) && !t.IsGenericType && !t.IsAbstract;
         }
+
+        /// <summary>Marked [Serializable].</summary>
+        static bool Marked(Type t) { return t.IsDefined(typeof(SerializableAttribute), false); }
 
         /// <summary>A copy of one value: Objects remapped, containers and plain objects copied deep.</summary>
         static object Copy(object v, Dictionary<object, object> map, bool all, int depth)
@@ -126,7 +129,7 @@ namespace UnityEngine
                 return copy;
             }
             bool stub = type.Assembly == s_Stubs;
-            if (!stub && (!type.IsSerializable || (type.Namespace ?? "").StartsWith("System"))) return v;
+            if (!stub && (!Marked(type) || (type.Namespace ?? "").StartsWith("System"))) return v;
             var dst = type.IsValueType ? RuntimeHelpers.GetUninitializedObject(type) : Activator.CreateInstance(type, true);
             for (var t = type; t != null && t != typeof(object) && t != typeof(ValueType); t = t.BaseType) CopyFields(t, v, dst, map, depth + 1);
             return dst;

@@ -47,11 +47,6 @@ namespace UnityEngine
             foreach (var c in m_Components) if (c is T t) return t;
             return default(T);
         }
-        public Component GetComponent(Type type)
-        {
-            foreach (var c in m_Components) if (type.IsInstanceOfType(c)) return c;
-            return null;
-        }
         public T[] GetComponents<T>()
         {
             var list = new List<T>();

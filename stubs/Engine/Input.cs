@@ -9,19 +9,12 @@ namespace UnityEngine
     {
         public static float timeScale = 1f;
         public static float deltaTime { get { return Engine.FrameTime * timeScale; } }
-        public static float unscaledDeltaTime { get { return Engine.FrameTime; } }
-        public static float time { get { return (float)Engine.s_Time; } }
-        public static float unscaledTime { get { return (float)Engine.s_Unscaled; } }
-        public static int frameCount { get { return Engine.s_Frame; } }
     }
 
     /// <summary>Keys the game reads and the host drives.</summary>
     public enum KeyCode
     {
-        None = 0, Backspace = 8, Tab = 9, Return = 13, Escape = 27, Space = 32,
-        Alpha0 = 48, Alpha1, Alpha2, Alpha3, Alpha4, Alpha5, Alpha6, Alpha7, Alpha8, Alpha9,
-        A = 97, B, C, D, E, F, G, H, I, J, K, L, M, N, O, P, Q, R, S, T, U, V, W, X, Y, Z,
-        UpArrow = 273, DownArrow, RightArrow, LeftArrow
+        Escape = 27, A = 97, D = 100, J = 106, K = 107, S = 115
     }
 
     /// <summary>Keyboard state set by the host; down/up flags last one frame.</summary>
@@ -47,8 +40,6 @@ namespace UnityEngine
     /// <summary>Layer names from the project's table (Engine.LayerNames).</summary>
     public struct LayerMask
     {
-        public int value;
         public static int NameToLayer(string layerName) { return string.IsNullOrEmpty(layerName) ? -1 : System.Array.IndexOf(Engine.LayerNames, layerName); }
-        public static string LayerToName(int layer) { return layer >= 0 && layer < 32 ? Engine.LayerNames[layer] ?? "" : ""; }
     }
 }

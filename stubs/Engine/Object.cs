@@ -20,8 +20,6 @@ namespace UnityEngine
             set { if (this is Component c && c.m_GameObject != null) c.m_GameObject.m_Name = value; else m_Name = value; }
         }
 
-        public int GetInstanceID() { return m_Id; }
-
         static bool IsNull(Object o) { return (object)o == null || o.m_Destroyed; }
 
         public static bool operator ==(Object a, Object b)
@@ -53,7 +51,6 @@ namespace UnityEngine
                         if (type.IsInstanceOfType(c)) return c;
             return null;
         }
-        public static T FindObjectOfType<T>() where T : Object { return (T)FindObjectOfType(typeof(T)); }
 
         /// <summary>Keeps the object's root (and so its children) across scene loads.</summary>
         public static void DontDestroyOnLoad(Object target)
@@ -74,12 +71,7 @@ namespace UnityEngine
 
         public GameObject gameObject { get { return m_GameObject; } }
         public Transform transform { get { return m_GameObject.transform; } }
-        public string tag { get { return m_GameObject.tag; } set { m_GameObject.tag = value; } }
         public T GetComponent<T>() { return m_GameObject.GetComponent<T>(); }
-        public T[] GetComponents<T>() { return m_GameObject.GetComponents<T>(); }
-        public T GetComponentInChildren<T>(bool includeInactive = false) { return m_GameObject.GetComponentInChildren<T>(includeInactive); }
-        public void SendMessage(string methodName) { m_GameObject.SendMessage(methodName); }
-        public void SendMessage(string methodName, object value) { m_GameObject.SendMessage(methodName, value); }
         /// <summary>Whether this component counts as switched on (Behaviours: enabled).</summary>
         internal virtual bool SelfEnabled { get { return true; } }
     }
@@ -109,7 +101,6 @@ namespace UnityEngine
         {
             foreach (var c in Engine.s_Coroutines) if (c.m_Owner == this && c.m_Name == methodName) c.m_Done = true;
         }
-        public void StopCoroutine(Coroutine routine) { if (routine != null) routine.m_Done = true; }
         public void StopAllCoroutines() { Engine.StopCoroutines(this); }
 
         public void Invoke(string methodName, float time) { Engine.s_Invokes.Add(new Engine.Invocation { owner = this, name = methodName, at = Engine.s_Time + time, rate = -1 }); }

@@ -16,7 +16,6 @@ namespace UnityEngine
         public RigidbodyType2D bodyType;
         public bool isKinematic
         {
-            get { return bodyType == RigidbodyType2D.Kinematic; }
             set { bodyType = value ? RigidbodyType2D.Kinematic : RigidbodyType2D.Dynamic; }
         }
     }
@@ -49,9 +48,7 @@ namespace UnityEngine
     /// <summary>What OnCollisionEnter2D receives: the other side.</summary>
     public class Collision2D
     {
-        public Collider2D collider { get; internal set; }
         public GameObject gameObject { get; internal set; }
-        public Rigidbody2D rigidbody { get; internal set; }
     }
 
     /// <summary>Gravity, the layer collision table and the per-frame step.</summary>
@@ -155,7 +152,7 @@ namespace UnityEngine
         static Collision2D Hit(Collider2D other)
         {
             var rb = other.attachedRigidbody;
-            return new Collision2D { collider = other, rigidbody = rb, gameObject = rb != null ? rb.gameObject : other.gameObject };
+            return new Collision2D { gameObject = rb != null ? rb.gameObject : other.gameObject };
         }
 
         /// <summary>Sends to the collider's object and, when different, its body's object (not to destroyed ones).</summary>

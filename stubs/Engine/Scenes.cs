@@ -13,7 +13,7 @@ namespace UnityEngine.SceneManagement
     using UnityEngine.Events;
 
     /// <summary>How a scene is loaded; only Single is used.</summary>
-    public enum LoadSceneMode { Single, Additive }
+    public enum LoadSceneMode { Single }
 
     /// <summary>A scene, known by its name.</summary>
     public struct Scene

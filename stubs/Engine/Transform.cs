@@ -12,15 +12,14 @@ namespace UnityEngine
         internal Vector3 m_Pos = Vector3.zero, m_Scale = Vector3.one;
         internal Quaternion m_Rot = Quaternion.identity;
 
-        public Transform parent { get { return m_Parent; } set { SetParent(value); } }
+        public Transform parent { get { return m_Parent; } }
         public Transform root { get { var t = this; while (t.m_Parent != null) t = t.m_Parent; return t; } }
         public int childCount { get { return m_Children.Count; } }
         public Transform GetChild(int index) { return m_Children[index]; }
 
         public Vector3 localPosition { get { return m_Pos; } set { m_Pos = value; } }
-        public Quaternion localRotation { get { return m_Rot; } set { m_Rot = value; } }
         public Vector3 localScale { get { return m_Scale; } set { m_Scale = value; } }
-        public Vector3 localEulerAngles { get { return m_Rot.eulerAngles; } set { m_Rot = Quaternion.Euler(value); } }
+        public Vector3 localEulerAngles { set { m_Rot = Quaternion.Euler(value); } }
 
         public Vector3 position
         {
@@ -32,7 +31,7 @@ namespace UnityEngine
             get { return m_Parent == null ? m_Rot : m_Parent.rotation * m_Rot; }
             set { m_Rot = m_Parent == null ? value : Quaternion.Inverse(m_Parent.rotation) * value; }
         }
-        public Vector3 eulerAngles { get { return rotation.eulerAngles; } set { rotation = Quaternion.Euler(value); } }
+        public Vector3 eulerAngles { set { rotation = Quaternion.Euler(value); } }
         public Vector3 lossyScale { get { return m_Parent == null ? m_Scale : Mul(m_Parent.lossyScale, m_Scale); } }
 
         /// <summary>Local point to world, through this transform and its parents.</summary>

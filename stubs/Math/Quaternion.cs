@@ -27,30 +27,6 @@ namespace UnityEngine
         }
         public static Quaternion Euler(Vector3 e) { return Euler(e.x, e.y, e.z); }
 
-        /// <summary>The Euler angles (degrees, each in [0, 360)) that Euler turns back into this rotation.</summary>
-        public Vector3 eulerAngles
-        {
-            get
-            {
-                // Rotation matrix of R = Ry * Rx * Rz: m12 = -sin(x), m02/m22 give y, m10/m11 give z.
-                float m12 = 2 * (y * z - w * x), m02 = 2 * (x * z + w * y), m22 = 1 - 2 * (x * x + y * y);
-                float m10 = 2 * (x * y + w * z), m11 = 1 - 2 * (x * x + z * z);
-                float m20 = 2 * (x * z - w * y), m00 = 1 - 2 * (y * y + z * z);
-                double ax = Math.Asin(Math.Clamp(-m12, -1f, 1f)), ay, az;
-                if (Math.Abs(m12) < 0.999999f) { ay = Math.Atan2(m02, m22); az = Math.Atan2(m10, m11); }
-                else { ay = Math.Atan2(-m20, m00); az = 0; }
-                return new Vector3(Deg(ax), Deg(ay), Deg(az));
-            }
-            set { this = Euler(value); }
-        }
-
-        static float Deg(double rad)
-        {
-            float d = (float)(rad * Mathf.Rad2Deg) % 360f;
-            if (d < 0) d += 360f;
-            return d >= 360f ? 0f : d + 0f;
-        }
-
         public static Quaternion Inverse(Quaternion q) { return From(System.Numerics.Quaternion.Inverse(q.N)); }
 
         /// <summary>Spherical interpolation with t clamped to [0, 1].</summary>
@@ -71,8 +47,6 @@ namespace UnityEngine
         public static Quaternion operator *(Quaternion a, Quaternion b) { return From(System.Numerics.Quaternion.Multiply(a.N, b.N)); }
         /// <summary>Rotates the point p.</summary>
         public static Vector3 operator *(Quaternion q, Vector3 p) { return Vector3.From(System.Numerics.Vector3.Transform(p.N, q.N)); }
-        public static bool operator ==(Quaternion a, Quaternion b) { return System.Numerics.Quaternion.Dot(a.N, b.N) > 0.999999f; }
-        public static bool operator !=(Quaternion a, Quaternion b) { return !(a == b); }
 
         public override bool Equals(object o) { return o is Quaternion q && x.Equals(q.x) && y.Equals(q.y) && z.Equals(q.z) && w.Equals(q.w); }
         public override int GetHashCode() { return HashCode.Combine(x, y, z, w); }

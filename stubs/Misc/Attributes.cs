@@ -7,12 +7,11 @@ namespace UnityEngine
     [AttributeUsage(AttributeTargets.Field)]
     public sealed class SerializeField : Attribute { }
 
-    /// <summary>Inspector heading; no inspector here, the text is only kept.</summary>
+    /// <summary>Inspector heading; there is no inspector here, so it has no effect.</summary>
     [AttributeUsage(AttributeTargets.Field, AllowMultiple = true)]
     public class HeaderAttribute : Attribute
     {
-        public readonly string header;
-        public HeaderAttribute(string header) { this.header = header; }
+        public HeaderAttribute(string header) { }
     }
 
     /// <summary>Editor-mode marker; there is no editor here, so it has no effect.</summary>

@@ -17,7 +17,6 @@ namespace UnityEngine
         /// <summary>The JSON file behind the store; null keeps the values in memory only.</summary>
         public static string FilePath
         {
-            get { return filePath; }
             set
             {
                 filePath = value;
@@ -41,7 +40,6 @@ namespace UnityEngine
         public static void SetInt(string key, int value) { values[key] = value; Save(); }
         public static void SetFloat(string key, float value) { values[key] = value; Save(); }
         public static void SetString(string key, string value) { values[key] = value ?? ""; Save(); }
-        public static void DeleteKey(string key) { values.Remove(key); Save(); }
         public static void DeleteAll() { values.Clear(); Save(); }
 
         /// <summary>Writes the file when FilePath is set.</summary>

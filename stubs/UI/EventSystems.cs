@@ -1,12 +1,9 @@
 // Stand-in for UnityEngine.EventSystems (not the Unity engine's types): pointer data and the UI component base.
 namespace UnityEngine.EventSystems
 {
-    /// <summary>A pointer event: screen position and the movement since the last event, in pixels.</summary>
+    /// <summary>A pointer event; no pointer data is kept here.</summary>
     public class PointerEventData
     {
-        public Vector2 position;
-        public Vector2 delta;
-
         public PointerEventData() { }
     }
 
