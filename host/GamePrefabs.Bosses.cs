@@ -16,12 +16,11 @@ public static partial class GamePrefabs
     /// <summary>
     /// A boss root: stats and its hit box.
     /// </summary>
-    static T BossRoot<T>(string name, int index, float hp, float damage, float moveSpeed) where T : Body
+    static T BossRoot<T>(string name, float hp, float damage, float moveSpeed) where T : Body
     {
         GameObject root = Build.Obj(name, null, false);
         root.layer = LayerDefind.ZOMBIE;
         root.transform.position = new Vector3(12, Ground, 0);
-        root.AddComponent<DataBoss>().boss = new Boss { bossIndex = index };
         Box(root, 2f, 3f, 1.5f, true);
         Body(root, false);
         T boss = root.AddComponent<T>();
@@ -45,7 +44,7 @@ public static partial class GamePrefabs
     /// </summary>
     static GameObject Boss1()
     {
-        BossController boss = BossRoot<BossController>("Boss1", 0, 300, 10, -1f);
+        BossController boss = BossRoot<BossController>("Boss1", 300, 10, -1f);
         boss.posInitBlood = Mark("PosInitBlood", boss.transform, 0, 2);
         boss.hpGround = HpBar(boss.transform, 3.4f, 1f, out boss.hpObject);
         boss.boxCollider = boss.GetComponent<BoxCollider2D>();
@@ -71,7 +70,7 @@ public static partial class GamePrefabs
     /// </summary>
     static GameObject Boss2()
     {
-        Boss2Controller boss = BossRoot<Boss2Controller>("Boss2", 1, 300, 15, 1.5f);
+        Boss2Controller boss = BossRoot<Boss2Controller>("Boss2", 300, 15, 1.5f);
         boss.posInitBlood = Mark("PosInitBlood", boss.transform, 0, 2);
         boss.hpGround = HpBar(boss.transform, 3.4f, 1f, out boss.hpObject);
         boss.boxCollider = boss.GetComponent<BoxCollider2D>();
@@ -102,7 +101,7 @@ public static partial class GamePrefabs
     /// </summary>
     static GameObject Boss3()
     {
-        Boss3Controller boss = BossRoot<Boss3Controller>("Boss3", 2, 300, 20, 0f);
+        Boss3Controller boss = BossRoot<Boss3Controller>("Boss3", 300, 20, 0f);
         boss.posInitBlood = Mark("PosInitBlood", boss.transform, 0, 2);
         boss.hpGround = HpBar(boss.transform, 3.4f, 1f, out boss.hpObject);
         boss.boxCollider = boss.GetComponent<BoxCollider2D>();

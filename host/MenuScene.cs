@@ -275,8 +275,9 @@ public static class MenuScene
     }
 
     /// <summary>
-    /// The map tab: four mission buttons (LevelData, their listeners added by ConfigDataForMission) on a
-    /// paged scroll view, the selection marker, the not-enough-stars notice and Play.
+    /// The map tab: six mission buttons (LevelData, their listeners added by ConfigDataForMission, and
+    /// their task's settings) three to a page on a paged scroll view, the selection marker, the
+    /// not-enough-stars notice and Play.
     /// </summary>
     static MapManager Map(Transform root, ShopUpgradeManager shop, TutorialMenu tutorial)
     {
@@ -290,19 +291,29 @@ public static class MenuScene
 
         Sprite[] target = Sprites("Target", missionNames);
         Sprite[] mission = Sprites("Mission", missionNames);
-        int[] bonus = { 100, 150, 200, 300 };
+        int[] bonus = { 100, 150, 200, 300, 400, 500 };
         DataInitEnemy[][] enemies =
         {
             new[] { Enemy("Zombie1", 3), Enemy("Zombie2", 1) },
             new[] { Enemy("Zombie1", 2), Enemy("Dog", 2) },
             new[] { Enemy("Zombie2", 2), Enemy("Zombie3", 2) },
-            new[] { Enemy("Zombie1", 2), Enemy("Zombie3", 1), Enemy("Dog", 1) }
+            new[] { Enemy("Zombie1", 2), Enemy("Zombie3", 1), Enemy("Dog", 1) },
+            new[] { Enemy("Zombie2", 2), Enemy("Zombie3", 1), Enemy("Dog", 1) },
+            new[] { Enemy("Zombie1", 1), Enemy("Zombie2", 1), Enemy("Zombie3", 2), Enemy("Dog", 2) }
         };
-        map.listLevelData = new LevelData[4];
-        for (int i = 0; i < 4; i++)
+        map.listLevelData = new LevelData[6];
+        for (int i = 0; i < 6; i++)
         {
             Button button = B.Button("Mission" + i, content, null);
-            button.transform.localPosition = new Vector3(-300 + 200 * i, i % 2 == 0 ? -50 : 50, 0);
+            button.transform.localPosition = new Vector3(-240 + 240 * (i % 3) + 800 * (i / 3), i % 2 == 0 ? -50 : 50, 0);
+            if (i == 0)
+                button.gameObject.AddComponent<DataTaskKillEnemy>().killEnemy = new KillEnemy();
+            else if (i == 1)
+                button.gameObject.AddComponent<DataTaskTime>().taskTime = new ObjectTaskTime { minute = 1, seconds = 0 };
+            else if (i == 2)
+                button.gameObject.AddComponent<DataTaskProtect>().protect = new Protect { hp = 100 };
+            else
+                button.gameObject.AddComponent<DataBoss>().boss = new Boss { bossIndex = i - 3 };
             LevelData level = button.gameObject.AddComponent<LevelData>();
             level.missionLevel = i;
             level.imageTaskMission = B.Image("ImgTask", button.transform);

@@ -75,7 +75,8 @@ public static class SlashScene
     }
 
     /// <summary>
-    /// DataGame and LevelGame (the four missions, one of each type, needing 0 to 3 stars).
+    /// DataGame and LevelGame (six missions: one of each type, then two more Boss missions; the stars
+    /// they need go up to 7).
     /// </summary>
     static GameObject DataObject()
     {
@@ -83,16 +84,17 @@ public static class SlashScene
         DataGame data = go.AddComponent<DataGame>();
         LevelGame level = go.AddComponent<LevelGame>();
         data.levelGame = level;
-        level.mission = new Mission { listMissionStar = new MissionStar[4] };
-        for (int i = 0; i < 4; i++)
+        level.mission = new Mission { listMissionStar = new MissionStar[6] };
+        int[] starsNeeded = { 0, 1, 2, 3, 5, 7 };
+        for (int i = 0; i < 6; i++)
         {
             level.mission.listMissionStar[i] = new MissionStar
             {
                 name = "Mission " + (i + 1),
-                missionType = (MissionType)i,
+                missionType = i < 3 ? (MissionType)i : MissionType.Boss,
                 mission = i,
                 indexStar = 0,
-                amountStarCan = i
+                amountStarCan = starsNeeded[i]
             };
         }
         return go;
@@ -144,18 +146,16 @@ public static class SlashScene
     }
 
     /// <summary>
-    /// TaskManager with one inactive child per task type.
+    /// TaskManager with one inactive child per task type; each mission's settings come from its map
+    /// button, and until a Boss mission is chosen the game scene's briefing shows the first boss.
     /// </summary>
     static GameObject TaskObject()
     {
         GameObject go = global::Build.Obj("TaskManager", null, false);
         TaskManager manager = go.AddComponent<TaskManager>();
         manager.taskKillZombie = global::Build.Comp<TaskKillZombie>("TaskKillZombie", go.transform, false);
-        manager.taskKillZombie.killEnemy = new KillEnemy();
         manager.taskTime = global::Build.Comp<TaskTime>("TaskTime", go.transform, false);
-        manager.taskTime.taskTime = new ObjectTaskTime { minute = 1, seconds = 0 };
         manager.taskProtect = global::Build.Comp<TaskProtect>("TaskProtect", go.transform, false);
-        manager.taskProtect.protect = new Protect { hp = 100 };
         manager.taskBoss = global::Build.Comp<TaskBoss>("TaskBoss", go.transform, false);
         manager.taskBoss.boss = new Boss { bossIndex = 0 };
         return go;

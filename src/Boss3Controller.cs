@@ -154,6 +154,7 @@ public class Boss3Controller : Body
                 Invoke(nameof(Hide), a / 5f);
             }
         }
+        TaskManager.instance.taskBoss.FinishTask();
     }
     void Hide()
     {

@@ -104,6 +104,7 @@ public class GameManager_Controll : MonoBehaviour
         // Spawn attempt every 2 s, starting after 2 s.
         InvokeRepeating("InitZombie", 2, 2);
 
+        currentBoss = TaskManager.instance.taskBoss.boss.bossIndex;
         uiManager.panelIntroTask.SetActive(true);
         Singleton<SoundManager>.Instance.PlayMusic(SoundType.BgMusic1);
     }

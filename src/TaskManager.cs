@@ -26,6 +26,16 @@ public class TaskManager : MonoBehaviour
     public void SetMissionTypeCurrent(MissionType missionTypeIn)
     {
         missionType = missionTypeIn;
+        // The chosen mission's own task settings sit on its map button.
+        MapManager map = ShopUpgradeManager.instance.mapManager;
+        GameObject button = map.listLevelData[map.missionSelected].gameObject;
+        switch (missionType)
+        {
+            case MissionType.KillZombie: taskKillZombie.killEnemy = button.GetComponent<DataTaskKillEnemy>().killEnemy; break;
+            case MissionType.Time: taskTime.taskTime = button.GetComponent<DataTaskTime>().taskTime; break;
+            case MissionType.Protect: taskProtect.protect = button.GetComponent<DataTaskProtect>().protect; break;
+            case MissionType.Boss: taskBoss.boss = button.GetComponent<DataBoss>().boss; break;
+        }
     }
 
     /// <summary>
@@ -50,7 +60,6 @@ public class TaskManager : MonoBehaviour
                 taskProtect.StartGame();
                 break;
             case MissionType.Boss:
-                GameManager_Controll.Instance.currentBoss = taskBoss.boss.bossIndex;
                 GameManager_Controll.Instance.hasBoss = true;
                 GameManager_Controll.Instance.ShowObjectTaskBoss();
                 taskBoss.gameObject.SetActive(true);

@@ -13,7 +13,7 @@ public class MissionTests : Play
 
     static GameObject Enemy()
     {
-        foreach (string name in new[] { "Zombie1", "Zombie2", "Zombie3", "Dog", "Boss1" })
+        foreach (string name in new[] { "Zombie1", "Zombie2", "Zombie3", "Dog", "Boss1", "Boss2", "Boss3" })
             if (Find(name) != null)
                 return Find(name);
         return null;
@@ -71,13 +71,14 @@ public class MissionTests : Play
     }
 
     /// <summary>
-    /// From the landed helicopter: walks right into it until the mission complete panel shows.
+    /// From the landed helicopter: walks into it until the mission complete panel shows.
     /// </summary>
     static void Board()
     {
-        Run("hold D");
+        string key = PlayerX() < Find("HelicopterGate").transform.position.x ? "D" : "A";
+        Run("hold " + key);
         Wait(1500, () => Shown("PanelMissionComplete"));
-        Run("release D");
+        Run("release " + key);
     }
 
     [Fact]
@@ -155,20 +156,27 @@ public class MissionTests : Play
         Assert.True(Shown("PanelGameOver"));
     }
 
-    [Fact]
-    public void BossTaskEndsWithTheBossDeath()
+    [Theory]
+    [InlineData(3, "Boss1")]
+    [InlineData(5, "Boss3")]
+    public void BossTaskEndsWithTheBossDeath(int mission, string boss)
     {
-        PlayerPrefs.SetInt(Config.LevelGame, 3);
-        ToMission(3);
-        Fight(3000, () => Shown("Boss1"));
-        Assert.True(Shown("Boss1"));
+        PlayerPrefs.SetInt(Config.LevelGame, mission);
+        ToMission(mission);
+        IntroTask briefing = GameManager_Controll.Instance.uiManager.panelIntroTask.GetComponent<IntroTask>();
+        Assert.Equal(boss, briefing.infoTaskBoss.GetComponent<InfoTaskBoss>().imgBoss.sprite.name);
+        Fight(3000, () => Shown(boss));
+        Assert.True(Shown(boss));
         Assert.True(Shown("GateBoss"));
         // Its hp bar goes when it dies; the helicopter comes a few seconds later.
-        Fight(3000, () => !Run("show Boss1").Contains("GroundHp"));
-        Assert.True(Shown("Boss1"));
+        Fight(3000, () => !Run("show " + boss).Contains("GroundHp"));
+        Assert.True(Shown(boss));
         Assert.False(Shown("Helicopter"));
         Fight(1000, () => Shown("HelicopterGate"));
         Assert.True(Shown("HelicopterGate"));
+        Board();
+        Assert.True(Shown("PanelMissionComplete"));
+        Assert.Equal(mission + 1, PlayerPrefs.GetInt(Config.LevelGame));
     }
 
     [Fact]
