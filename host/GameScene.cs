@@ -62,13 +62,18 @@ public static partial class GameScene
         return go;
     }
 
+    /// <summary>
+    /// MainCamera is what the follow moves; the camera itself is its child, which the shake moves, so a
+    /// shake never disturbs the follow.
+    /// </summary>
     static GameObject Camera(GameManager_Controll game)
     {
         GameObject go = B.Obj("MainCamera", null, false);
-        go.tag = "MainCamera";
         go.transform.position = new Vector3(0, 0, -20);
-        go.AddComponent<Camera>().orthographicSize = 3.6f;
-        go.AddComponent<ShakeCamera>();
+        GameObject view = B.Obj("Camera", go.transform);
+        view.tag = "MainCamera";
+        view.AddComponent<Camera>().orthographicSize = 3.6f;
+        view.AddComponent<ShakeCamera>();
         game.cameraMain = go;
         return go;
     }

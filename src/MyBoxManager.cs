@@ -167,6 +167,7 @@ public class MyBoxManager : MonoBehaviour {
 				imgWeaponPanel.sprite = sprBox;
 				imgWeaponPanel.SetNativeSize();
 				imgWeaponPanel.transform.localScale = Vector3.one * 2;
+				ShopUpgradeManager.instance.isMoreCoin = false;
 				enoughPanel.SetActive(true);
 				Singleton<SoundManager>.Instance.PlayClip(SoundType.ButtonClick);
 			}

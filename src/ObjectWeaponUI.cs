@@ -172,6 +172,7 @@ public class ObjectWeaponUI : MonoBehaviour
         imgWeaponPanel.sprite = imgWeapon.sprite;
         imgWeaponPanel.SetNativeSize();
         imgWeaponPanel.transform.localScale = Vector3.one * 2;
+        ShopUpgradeManager.instance.isMoreCoin = true;
         enoughPanel.SetActive(true);
     }
     public void ActiveEnoughGemPanel()
@@ -181,6 +182,7 @@ public class ObjectWeaponUI : MonoBehaviour
         imgWeaponPanel.sprite = imgWeapon.sprite;
         imgWeaponPanel.SetNativeSize();
         imgWeaponPanel.transform.localScale = Vector3.one * 2;
+        ShopUpgradeManager.instance.isMoreCoin = false;
         enoughPanel.SetActive(true);
     }
     public void ButtonCloseEnoughPanel()

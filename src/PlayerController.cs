@@ -66,6 +66,7 @@ public class PlayerController : Body
         experience = DataGame.Instance.experience;
         experienceCapacity = DataGame.Instance.experienceCapacity;
         GameManager_Controll.Instance.uiManager.UpdateHp(hp / hpMax);
+        GameManager_Controll.Instance.uiManager.UpdateExperiencePlayer(experience / experienceCapacity);
         // Z follows Y (y = 2 gives z = 10) so sprites lower on screen draw in front of higher
         // ones.
         transform.position = new Vector3(transform.position.x, transform.position.y, transform.position.y * 5);
@@ -625,6 +626,9 @@ public class PlayerController : Body
             DataGame.Instance.SaveLevelPlayer();
             GameManager_Controll.Instance.uiManager.SetTextToLevelPlayer(DataGame.Instance.levelPlayer);
         }
+        DataGame.Instance.experience = experience;
+        DataGame.Instance.experienceCapacity = experienceCapacity;
+        DataGame.Instance.SaveExperiencePlayer();
         float _ratio = experience / experienceCapacity;
         GameManager_Controll.Instance.uiManager.UpdateExperiencePlayer(_ratio);
     }

@@ -1,8 +1,8 @@
 using UnityEngine;
 
 /// <summary>
-/// Shakes its object (the camera's) for duration seconds by up to magnitude units, then puts it
-/// back; the offset is taken off each frame, so a camera that moves meanwhile keeps its place.
+/// Shakes its object (the camera, a child of the object that follows the player) for duration
+/// seconds by up to magnitude units, then puts it back.
 /// </summary>
 public class ShakeCamera : MonoBehaviour
 {

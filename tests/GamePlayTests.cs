@@ -142,7 +142,12 @@ public class GamePlayTests : Play
         Run("hold A", "frames 200", "release A", "frames 10");
         Assert.Equal(-1f, Find("Player").transform.localScale.x);
         Assert.InRange(X("Player"), -6.1f, -5.9f);
-        // The camera stops at its left limit.
+        // The camera stops at its left limit, and stays there when a gas explodes and shakes the view.
+        Assert.InRange(X("MainCamera"), -3.6f, -3.5f);
+        GameObject gas = All(go => go.name == "Gas")[0];
+        gas.transform.position = new Vector3(X("Player") - 0.7f, gas.transform.position.y, 0);
+        Run("click ButtonHammer", "press J", "frames 20", "press J", "frames 30");
+        Assert.True(Shown("Explosion"));
         Assert.InRange(X("MainCamera"), -3.6f, -3.5f);
     }
 
@@ -362,7 +367,7 @@ public class GamePlayTests : Play
         for (int i = 0; i < 10; i++)
         {
             Run("frames 1");
-            shake = Math.Max(shake, Math.Abs(Find("MainCamera").transform.position.y));
+            shake = Math.Max(shake, Math.Abs(Find("Camera").transform.position.y));
         }
         Assert.True(shake > 0);
         Assert.True(Shown("Explosion"));
@@ -370,7 +375,7 @@ public class GamePlayTests : Play
         Assert.Equal("3", TextOf("TxtTaskKillEnemy"));
         Run("frames 100");
         Assert.False(gas.activeSelf);
-        Assert.Equal(0f, Find("MainCamera").transform.position.y);
+        Assert.Equal(0f, Find("Camera").transform.position.y);
     }
 
     // ---- Rules: at most 30% of the mission's enemies alive at once (4 gives 1); once the kill task
@@ -437,9 +442,10 @@ public class GamePlayTests : Play
         Assert.InRange(count["BigAmmor"], 4250, 4750);
     }
 
-    // ---- Rules: experience past the capacity raises the player's level (saved) and the capacity by 200.
+    // ---- Rules: experience past the capacity raises the player's level (saved) and the capacity by 200;
+    // the next game goes on from the experience saved.
     [Fact]
-    public void Experience_PastTheCapacity_LevelsUp()
+    public void Experience_PastTheCapacity_LevelsUp_AndCarriesToTheNextGame()
     {
         PlayerPrefs.SetFloat(Config.ExperiencePlayer, 190);
         ToMission(0);
@@ -449,6 +455,12 @@ public class GamePlayTests : Play
         Assert.Equal(2, PlayerPrefs.GetInt(Config.LevelPlayer));
         Assert.Equal(400f, PlayerPrefs.GetFloat(Config.ExperiencePlayerCapacity));
         Assert.Equal(0f, Fill("PowBar"));
+        KillNext();
+        float fill = Fill("PowBar");
+        Assert.True(fill > 0);
+        Assert.Equal(fill * 400, PlayerPrefs.GetFloat(Config.ExperiencePlayer), 3);
+        Run("press Escape", "click ButtonPauseRetry", "frames 10");
+        Assert.Equal(fill, Fill("PowBar"), 3);
     }
 
     // ---- Rules: the gun and hammer buttons first swap to their weapon, then attack; the next-weapon

@@ -411,7 +411,7 @@ public class MenuTests : Play
 
     // Rules.
     [Fact]
-    public void ShortfallsShowWhatIsMissingChargeNothingAndGetMoreOpensTheCoinStore()
+    public void ShortfallsShowWhatIsMissingChargeNothingAndGetMoreOpensTheStoreOfWhatIsMissing()
     {
         PlayerPrefs.SetInt(Config.Coin, 30);
         PlayerPrefs.SetInt(Config.Gem, 8);
@@ -437,6 +437,15 @@ public class MenuTests : Play
         Assert.False(PlayerPrefs.HasKey(NameObject.WeaponBox4));
         Assert.Equal(30, PlayerPrefs.GetInt(Config.Coin));
         Assert.Equal(8, Data.gem);
+        Run("click ButtonGetMore");
+        Assert.True(Shown("PanelIAPGem"));
+
+        Run("click CloseIAPGem", "click ButtonWeapon", "frames 1", "click Weapon1Upgrade", "click ButtonGetMore");
+        Assert.True(Shown("PanelIAPCoin"));
+        Run("click CloseIAPCoin", "click ButtonWeapon", "frames 1", "click Weapon3Upgrade");
+        Assert.Equal("You need 2 gems to complete your purchase", TextOf("TxtYouNeed"));
+        Run("click ButtonGetMore");
+        Assert.True(Shown("PanelIAPGem"));
     }
 
     [Fact]
