@@ -30,7 +30,7 @@ public static partial class GameScene
         BodyController bodyController = body.AddComponent<BodyController>();
         bodyController.playerController = player;
         bodyController.leg = Look("Leg", body.transform, 0, 0.4f);
-        bodyController.leg.AddComponent<Animator>();
+        bodyController.leg.AddComponent<Animator>().defaultState = "Idle";
         bodyController.hand = new[] { HandHammer(body.transform), HandGunCon(body.transform), HandShotGun(body.transform),
             HandAk(body.transform), HandGunIce(body.transform), HandLazer(body.transform) };
         player.bodyController = bodyController;

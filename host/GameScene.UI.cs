@@ -56,15 +56,18 @@ public static partial class GameScene
         ui.infoTaskTime = B.Obj("TaskClock", t, false);
         ui.txtClock = B.Text("TxtClock", ui.infoTaskTime.transform);
 
+        // The full-screen panels cover what was drawn before them; the briefing lies over the tutorial.
         ui.panelItem = BoostPanel(t);
-        ui.panelIntroTask = IntroTask(t);
         game.tutorialInGame = B.Comp<TutorialInGame>("PanelTutorialInGame", t, false);
-        B.Text("TxtTutorial", game.tutorialInGame.transform, "Hold D / A to walk, J to attack, K to swap to the gun");
+        game.tutorialInGame.gameObject.AddComponent<Cover>();
+        B.Text("TxtTutorial", game.tutorialInGame.transform, "Hold D / A to walk, J to attack, K to take the gun or fire it");
         B.Button("ButtonTutorialDone", game.tutorialInGame.transform, game.tutorialInGame.ButtonDone);
+        ui.panelIntroTask = IntroTask(t);
         ui.panelBossWarning = SelfHiding("PanelBossWarning", t, "Show", 3f, true);
         ui.blood = SelfHiding("BloodOverlay", t, "Show", 0.5f, false);
 
         ui.panelPause = B.Obj("PanelPause", t, false);
+        ui.panelPause.AddComponent<Cover>();
         Animator pause = Unscaled(ui.panelPause);
         ui.panelPause.AddComponent<ResumeGame>().animator = pause;
         GameObject panelPause = ui.panelPause;
@@ -74,11 +77,13 @@ public static partial class GameScene
         B.Button("ButtonPauseQuit", panelPause.transform, ui.ButtonQuit);
 
         ui.panelGameOver = B.Obj("PanelGameOver", t, false);
+        ui.panelGameOver.AddComponent<Cover>();
         B.Text("TxtGameOver", ui.panelGameOver.transform, "GAME OVER");
         B.Button("ButtonGameOverRetry", ui.panelGameOver.transform, ui.ButtonRetry);
         B.Button("ButtonGameOverQuit", ui.panelGameOver.transform, ui.ButtonQuit);
 
         MissionComplete complete = B.Comp<MissionComplete>("PanelMissionComplete", t, false);
+        complete.gameObject.AddComponent<Cover>();
         B.Text("TxtMissionComplete", complete.transform, "MISSION COMPLETE");
         complete.textBonus = B.Text("TxtBonus", complete.transform);
         complete.aniBonus = B.Obj("BonusAnim", complete.transform, false);
@@ -185,6 +190,7 @@ public static partial class GameScene
     {
         IntroTask intro = B.Comp<IntroTask>("PanelIntroTask", parent, false);
         GameObject go = intro.gameObject;
+        go.AddComponent<Cover>();
         Transform t = go.transform;
         intro.animator = Unscaled(go);
         B.Clip(intro.animator, "Open", B.At(0, () => go.SendMessage("PlaySoundSlideIn")), B.At(0.5f, () => go.SendMessage("PauseGame")));

@@ -113,7 +113,8 @@ public static class HostGame
     }
 
     /// <summary>
-    /// Active objects of that name, searched through the whole hierarchy in creation order.
+    /// Active objects of that name (all of them for null), in the order the screen draws them: the scene
+    /// roots in creation order, each object before its children, so what comes later lies on top.
     /// </summary>
     static List<GameObject> FindActive(string name)
     {
@@ -127,7 +128,7 @@ public static class HostGame
     {
         if (!t.gameObject.activeInHierarchy)
             return;
-        if (t.gameObject.name == name)
+        if (name == null || t.gameObject.name == name)
             found.Add(t.gameObject);
         for (int i = 0; i < t.childCount; i++)
             FindActive(t.GetChild(i), name, found);
@@ -152,10 +153,34 @@ public static class HostGame
             Console.Out.WriteLine("click: " + name + " is not interactable");
             return;
         }
+        string cover = CoveredBy(button.gameObject);
+        if (cover != null)
+        {
+            Console.Out.WriteLine("click: " + name + " is covered by " + cover);
+            return;
+        }
         if (arg != null && ArgButtons.ContainsKey(name))
             ArgButtons[name](arg);
         else
             button.onClick.Invoke();
+    }
+
+    /// <summary>
+    /// The topmost active Cover over that object: a screen cover drawn after it, or a cover over that object
+    /// alone; null when nothing covers it.
+    /// </summary>
+    static string CoveredBy(GameObject target)
+    {
+        string cover = null;
+        bool after = false;
+        foreach (GameObject go in FindActive(null))
+        {
+            after |= go == target;
+            Cover c = go.GetComponent<Cover>();
+            if (c != null && (c.over == null ? after : c.over == target))
+                cover = go.name;
+        }
+        return cover;
     }
 
     static void Drag(string name, float dx, float dy)
@@ -230,8 +255,9 @@ public static class HostGame
         Button button = go.GetComponent<Button>();
         if (button != null)
             s += button.enabled && button.interactable ? " [button]" : " [button off]";
-        if (go.GetComponent<ScrollRect>() != null)
-            s += " [scroll]";
+        ScrollRect scroll = go.GetComponent<ScrollRect>();
+        if (scroll != null)
+            s += " [scroll " + Num(scroll.normalizedPosition.x) + "," + Num(scroll.normalizedPosition.y) + "]";
         Animator animator = go.GetComponent<Animator>();
         if (animator != null && !string.IsNullOrEmpty(animator.state))
             s += " anim:" + animator.state;
@@ -250,6 +276,9 @@ public static class HostGame
         Transform parent = go.transform.parent;
         if (p != (parent == null ? Vector3.zero : parent.position))
             s += " at(" + Num(p.x) + "," + Num(p.y) + ")";
+        Vector3 scale = go.transform.localScale;
+        if (scale.x != 1 || scale.y != 1)
+            s += " scale(" + Num(scale.x) + "," + Num(scale.y) + ")";
         return s;
     }
 
@@ -262,4 +291,13 @@ public static class HostGame
     {
         return "(" + Num(c.r) + "," + Num(c.g) + "," + Num(c.b) + "," + Num(c.a) + ")";
     }
+}
+
+/// <summary>
+/// Marks what covers the screen under it (a full-screen panel or dialog), or with over set, that one object
+/// alone; a covered button takes no click.
+/// </summary>
+public class Cover : MonoBehaviour
+{
+    public GameObject over;
 }

@@ -49,6 +49,7 @@ public static class MenuScene
 
         // The not-enough panel shared by the weapon cards, the boxes, the boosts and ButtonGetMore.
         GameObject notEnough = B.Obj("PanelNotEnough", root, false);
+        notEnough.AddComponent<Cover>();
         Text txtNotEnoughName = B.Text("TxtName", notEnough.transform);
         Text txtYouNeed = B.Text("TxtYouNeed", notEnough.transform);
         Image imgNotEnough = B.Image("ImgItem", notEnough.transform);
@@ -121,6 +122,8 @@ public static class MenuScene
         shop.listShop = new[] { panelWeapon, boosts.gameObject, map.gameObject, lucky.gameObject };
 
         shop.myBoxManager = MyBox(root, weaponSprites, notEnough, txtYouNeed, txtNotEnoughName, imgNotEnough, tutorial);
+        // The not-enough panel lies over the shop's tabs and the boxes; the dialogs below lie over it.
+        notEnough.transform.SetAsLastSibling();
         B.Button("ShowEquipGun", panelWeapon.transform, () =>
         {
             tutorial.gameObject.SetActive(true);
@@ -128,6 +131,7 @@ public static class MenuScene
         });
 
         SettingManager setting = B.Comp<SettingManager>("PanelSetting", root, false);
+        setting.gameObject.AddComponent<Cover>();
         setting.buttonMusic = B.Button("ButtonMusic", setting.transform, setting.FuncButtonMusic);
         setting.textMusic = B.Text("TxtMusic", setting.buttonMusic.transform);
         setting.buttonSound = B.Button("ButtonSound", setting.transform, setting.FuncButtonSound);
@@ -138,6 +142,7 @@ public static class MenuScene
         shop.panelSetting = setting.gameObject;
 
         shop.panelDetail = B.Obj("PanelDetail", root, false);
+        shop.panelDetail.AddComponent<Cover>();
         B.Text("TxtDetail", shop.panelDetail.transform, "Kill the zombies, finish the task and reach the helicopter.");
         CloseButton("CloseDetail", shop.panelDetail);
 
@@ -147,12 +152,15 @@ public static class MenuScene
             new UnityAction[] { shop.IAP_Coin_Pack_1, shop.IAP_Coin_Pack_2, shop.IAP_Coin_Pack_3, shop.IAP_Coin_Pack_4 });
 
         shop.panelRateGame = B.Obj("PanelRateGame", root, false);
+        shop.panelRateGame.AddComponent<Cover>();
         B.Text("TxtRate", shop.panelRateGame.transform, "Do you like the game? Rate it!");
         B.Button("ButtonRate", shop.panelRateGame.transform, shop.ButtonRate);
         B.Button("ButtonNeverRate", shop.panelRateGame.transform, shop.ButtonNeverRate);
         CloseButton("CloseRate", shop.panelRateGame);
 
         shop.panelQuitGame = QuitDialog(root);
+        // Notices show over everything, the store included.
+        notification.transform.SetAsLastSibling();
 
         menu.SetActive(true);
     }
@@ -288,6 +296,9 @@ public static class MenuScene
         scroll.vertical = false;
         scroll.horizontalPages = 2;
         Transform content = B.Obj("MapContent", scroll.transform).transform;
+        // Two pages of 800: the content moves one page between positions 0 and 1.
+        scroll.content = content;
+        scroll.scrollSize = new Vector2(800, 0);
 
         Sprite[] target = Sprites("Target", missionNames);
         Sprite[] mission = Sprites("Mission", missionNames);
@@ -296,7 +307,7 @@ public static class MenuScene
         {
             new[] { Enemy("Zombie1", 3), Enemy("Zombie2", 1) },
             new[] { Enemy("Zombie1", 2), Enemy("Dog", 2) },
-            new[] { Enemy("Zombie2", 2), Enemy("Zombie3", 2) },
+            new[] { Enemy("Zombie1", 4), Enemy("Zombie2", 3), Enemy("Zombie3", 3) },
             new[] { Enemy("Zombie1", 2), Enemy("Zombie3", 1), Enemy("Dog", 1) },
             new[] { Enemy("Zombie2", 2), Enemy("Zombie3", 1), Enemy("Dog", 1) },
             new[] { Enemy("Zombie1", 1), Enemy("Zombie2", 1), Enemy("Zombie3", 2), Enemy("Dog", 2) }
@@ -311,7 +322,7 @@ public static class MenuScene
             else if (i == 1)
                 button.gameObject.AddComponent<DataTaskTime>().taskTime = new ObjectTaskTime { minute = 1, seconds = 0 };
             else if (i == 2)
-                button.gameObject.AddComponent<DataTaskProtect>().protect = new Protect { hp = 100 };
+                button.gameObject.AddComponent<DataTaskProtect>().protect = new Protect { hp = 5 };
             else
                 button.gameObject.AddComponent<DataBoss>().boss = new Boss { bossIndex = i - 3 };
             LevelData level = button.gameObject.AddComponent<LevelData>();
@@ -374,6 +385,7 @@ public static class MenuScene
             box.listBoxWeapon[i] = B.Image("ImgWeapon", box.listButton[i].transform, "None");
         }
         box.btnLockWeaponBox4 = B.Button("LockWeaponBox4", box.listButton[3].transform, box.ShowButtonUnlockBox).gameObject;
+        box.btnLockWeaponBox4.AddComponent<Cover>().over = box.listButton[3].gameObject;
         box.btnUnlockBox4 = B.Button("UnlockWeaponBox4", box.boxWeapon.transform, box.UnlockWeaponBox4, false).gameObject;
         B.Text("TxtPrice", box.btnUnlockBox4.transform, "20");
 
@@ -403,6 +415,7 @@ public static class MenuScene
     static GameObject StorePanel(Transform root, string kind, UnityAction free, UnityAction[] packs)
     {
         GameObject panel = B.Obj("PanelIAP" + kind, root, false);
+        panel.AddComponent<Cover>();
         B.Button("IAP_" + kind + "_Pack_Free", panel.transform, free);
         for (int i = 0; i < packs.Length; i++)
             B.Button("IAP_" + kind + "_Pack_" + (i + 1), panel.transform, packs[i]);
@@ -417,6 +430,7 @@ public static class MenuScene
     static GameObject QuitDialog(Transform root)
     {
         QuitGame quit = B.Comp<QuitGame>("PanelQuitGame", root, false);
+        quit.gameObject.AddComponent<Cover>();
         quit.animator = quit.gameObject.AddComponent<Animator>();
         quit.animator.updateMode = AnimatorUpdateMode.UnscaledTime;
         B.Clip(quit.animator, "Open");

@@ -11,7 +11,6 @@ using Xunit;
 /// </summary>
 public class GamePlayTests : Play
 {
-    static readonly string[] Enemies = { "Zombie1", "Zombie2", "Zombie3", "Dog" };
 
     /// <summary>
     /// Saved weapons, as the menu's equip leaves them: these guns unlocked and in slots 0.. at a level.
@@ -55,35 +54,6 @@ public class GamePlayTests : Play
     }
 
     /// <summary>
-    /// The active objects that match.
-    /// </summary>
-    static List<GameObject> All(Func<GameObject, bool> match)
-    {
-        List<GameObject> found = new List<GameObject>();
-        foreach (GameObject root in Engine.Roots())
-            All(root.transform, match, found);
-        return found;
-    }
-
-    static void All(Transform t, Func<GameObject, bool> match, List<GameObject> found)
-    {
-        if (!t.gameObject.activeInHierarchy)
-            return;
-        if (match(t.gameObject))
-            found.Add(t.gameObject);
-        for (int i = 0; i < t.childCount; i++)
-            All(t.GetChild(i), match, found);
-    }
-
-    /// <summary>
-    /// The live enemies (active, not yet dead).
-    /// </summary>
-    static List<GameObject> Alive()
-    {
-        return All(go => Array.IndexOf(Enemies, go.name) >= 0 && !go.GetComponent<Body>().isDie);
-    }
-
-    /// <summary>
     /// Runs frames until done holds (at most max frames) and asserts that it did.
     /// </summary>
     static void Until(Func<bool> done, int max = 1500)
@@ -123,14 +93,14 @@ public class GamePlayTests : Play
     public void MissionFromMenu_BriefingStopsTime_ThenPlayerWalksAndCameraFollows()
     {
         ToMenu();
-        Run("click Mission0", "click ButtonPlayMission", "frames 10", "click ButtonTutorialDone", "frames 60");
+        Run("click Mission0", "click ButtonPlayMission", "frames 70");
         Assert.Equal("You must to kill all the zombies to complete the mission, Let's move!", TextOf("TxtDescription"));
         Assert.Equal("4  Zombies", TextOf("TxtZombieAmount"));
         Assert.Equal(0f, Time.timeScale);
         Run("hold D", "frames 20", "release D", "frames 1");
         Assert.Equal(0f, X("Player"));
 
-        Run("click ButtonIntroOk", "frames 30");
+        Run("click ButtonIntroOk", "frames 30", "click ButtonTutorialDone");
         Assert.False(Shown("PanelIntroTask"));
         Assert.Equal(1f, Time.timeScale);
         float sky = X("BgSky"), street = X("BgStreet");

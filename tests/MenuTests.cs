@@ -112,15 +112,14 @@ public class MenuTests : Play
         Run("click ButtonSetting");
         Assert.True(Shown("PanelSetting"));
         Assert.False(Shown("PanelMap"));
-        Run("click ButtonDetail");
+        Assert.Contains("covered by PanelSetting", Run("click ButtonDetail"));
+        Run("click CloseSetting", "click ButtonDetail");
         Assert.True(Shown("PanelDetail"));
-        Assert.False(Shown("PanelSetting"));
-        Run("click ButtonIAPGem");
+        Run("click CloseDetail", "click ButtonIAPGem");
         Assert.True(Shown("PanelIAPGem"));
         Assert.False(Shown("PanelDetail"));
-        Run("click ButtonIAPCoin");
+        Run("click CloseIAPGem", "click ButtonIAPCoin");
         Assert.True(Shown("PanelIAPCoin"));
-        Assert.False(Shown("PanelIAPGem"));
         Run("click CloseIAPCoin");
         Assert.False(Shown("PanelIAPCoin"));
     }
@@ -355,7 +354,7 @@ public class MenuTests : Play
         Assert.Equal("325", TextOf("TxtGem"));
         Assert.Equal(325, PlayerPrefs.GetInt(Config.Gem));
 
-        Run("click ButtonIAPCoin", "click IAP_Coin_Pack_2");
+        Run("click CloseIAPGem", "click ButtonIAPCoin", "click IAP_Coin_Pack_2");
         Assert.Equal("100", TextOf("TxtCoin"));
         Assert.True(Shown("PanelNotification"));
         UnityEngine.Purchasing.StandInStore.TestPayNextPurchase();
@@ -424,7 +423,7 @@ public class MenuTests : Play
         Assert.False(Shown("PanelNotEnough"));
         Assert.True(Shown("PanelIAPCoin"));
 
-        Run("click ButtonBoost", "frames 1", "click Boost3Buy");
+        Run("click CloseIAPCoin", "click ButtonBoost", "frames 1", "click Boost3Buy");
         Assert.Equal("Health 50%", In("PanelNotEnough", "TxtName"));
         Assert.Equal("You need 170 coin to buy", TextOf("TxtYouNeed"));
         Assert.Equal("BoostHealth50", Sprite("ImgItem"));

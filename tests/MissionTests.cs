@@ -1,4 +1,5 @@
 using System;
+using System.Linq;
 using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
@@ -40,6 +41,28 @@ public class MissionTests : Play
                 Run("hold " + key, "frames 19", "release " + key);
             else
                 Run("press " + key, "press J", "frames 18");
+        }
+    }
+
+    /// <summary>
+    /// Keeps two units ahead of the protected person and swings at the live enemy nearest that spot, for at
+    /// most that many frames or until the person is through its gate.
+    /// </summary>
+    static void Defend(int frames)
+    {
+        Run("click ButtonHammer");
+        for (int f = 0; f < frames && Shown("People"); f += 10)
+        {
+            float person = Find("People").transform.position.x, x = PlayerX();
+            GameObject enemy = Alive().OrderBy(e => Math.Abs(e.transform.position.x - person - 2)).FirstOrDefault();
+            float spot = enemy != null && Math.Abs(enemy.transform.position.x - person) < 6 ? enemy.transform.position.x : person + 2;
+            string key = spot < x ? "A" : "D";
+            if (enemy != null && Math.Abs(enemy.transform.position.x - x) < 1.1f)
+                Run(enemy.transform.position.x < x ? "press A" : "press D", "press J", "frames 8");
+            else if (Math.Abs(spot - x) > 0.5f)
+                Run("hold " + key, "frames 9", "release " + key);
+            else
+                Run("frames 10");
         }
     }
 
@@ -130,13 +153,14 @@ public class MissionTests : Play
         ToMenu();
         UnityEngine.Random.InitState(6);
         ToMission(2);
-        float x = Find("People").transform.position.x;
+        PepeolCareControl person = Find("People").GetComponent<PepeolCareControl>();
+        float x = person.transform.position.x;
         Run("frames 50");
-        Assert.True(Find("People").transform.position.x > x + 0.9f);
-        Wait(800, () => Run("show HpPeopleFill").Contains("fill:"));
-        Assert.Contains("fill:0.92", Run("show HpPeopleFill"));
-        Assert.False(Shown("Helicopter"));
-        Wait(400, () => !Shown("People"));
+        Assert.True(person.transform.position.x > x + 0.9f);
+        // The player fights off the zombies, so none reaches the person on its way.
+        Defend(1200);
+        Assert.False(Shown("People"));
+        Assert.Equal(5, person.hp);
         Assert.True(Shown("Helicopter"));
         Wait(400, () => Shown("HelicopterGate"));
         Assert.True(Shown("HelicopterGate"));
@@ -147,8 +171,7 @@ public class MissionTests : Play
     {
         PlayerPrefs.SetInt(Config.LevelGame, 2);
         ToMenu();
-        // A weak person (the task's inspector value): the first zombie's hit of 8 leaves exactly 0.
-        TaskManager.instance.taskProtect.protect.hp = 8;
+        // Left undefended, the person falls to the first zombie that meets it.
         UnityEngine.Random.InitState(6);
         ToMission(2);
         Wait(1000, () => Shown("PanelGameOver"));

@@ -72,6 +72,37 @@ public abstract class Play
         return null;
     }
 
+    static readonly string[] Enemies = { "Zombie1", "Zombie2", "Zombie3", "Dog" };
+
+    /// <summary>
+    /// The active objects that match.
+    /// </summary>
+    protected static List<GameObject> All(Func<GameObject, bool> match)
+    {
+        List<GameObject> found = new List<GameObject>();
+        foreach (GameObject root in Engine.Roots())
+            All(root.transform, match, found);
+        return found;
+    }
+
+    static void All(Transform t, Func<GameObject, bool> match, List<GameObject> found)
+    {
+        if (!t.gameObject.activeInHierarchy)
+            return;
+        if (match(t.gameObject))
+            found.Add(t.gameObject);
+        for (int i = 0; i < t.childCount; i++)
+            All(t.GetChild(i), match, found);
+    }
+
+    /// <summary>
+    /// The live enemies (active, not yet dead).
+    /// </summary>
+    protected static List<GameObject> Alive()
+    {
+        return All(go => Array.IndexOf(Enemies, go.name) >= 0 && !go.GetComponent<Body>().isDie);
+    }
+
     protected static bool Shown(string name)
     {
         return Find(name) != null;
@@ -96,7 +127,7 @@ public abstract class Play
     protected static void ToMission(int mission)
     {
         ToMenu();
-        Run("click Mission" + mission, "click ButtonPlayMission", "frames 10", "click ButtonTutorialDone",
-            "frames 60", "click ButtonIntroOk", "frames 60");
+        Run("click Mission" + mission, "click ButtonPlayMission", "frames 70", "click ButtonIntroOk", "frames 60",
+            "click ButtonTutorialDone");
     }
 }

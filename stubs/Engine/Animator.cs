@@ -26,7 +26,8 @@ namespace UnityEngine
         Dictionary<string, ClipAction[]> m_Clips = new Dictionary<string, ClipAction[]>();
 
         public AnimatorUpdateMode updateMode;
-        /// <summary>The last state started by Play, SetTrigger or SetBool(name, true).</summary>
+        /// <summary>The last state started by Play, SetTrigger, SetBool(name, true), or the default state that
+        /// SetBool(name, false) goes back to.</summary>
         public string state { get; private set; }
 
         /// <summary>Host: the controller's default state, started each time the animator is switched on.</summary>
@@ -44,13 +45,14 @@ namespace UnityEngine
             bool was = GetBool(name);
             m_Bools[name] = value;
             if (value && !was) Begin(name);
+            else if (!value && was && state == name) Begin(defaultState);
         }
 
         void Begin(string name)
         {
             state = name;
             Cancel(this);
-            if (!m_Enabled || m_GameObject == null || !m_GameObject.activeInHierarchy || !m_Clips.TryGetValue(name, out var actions)) return;
+            if (!m_Enabled || m_GameObject == null || !m_GameObject.activeInHierarchy || name == null || !m_Clips.TryGetValue(name, out var actions)) return;
             bool unscaled = updateMode == AnimatorUpdateMode.UnscaledTime;
             foreach (var a in actions)
                 s_Runs.Add(new Run { animator = this, at = (unscaled ? Engine.s_Unscaled : Engine.s_Time) + a.time, unscaled = unscaled, action = a.action });

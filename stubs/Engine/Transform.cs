@@ -53,6 +53,7 @@ namespace UnityEngine
         /// <summary>Rotates about the object's own axes, in degrees.</summary>
         public void Rotate(float xAngle, float yAngle, float zAngle) { m_Rot = m_Rot * Quaternion.Euler(xAngle, yAngle, zAngle); }
 
+        public void SetAsLastSibling() { if (m_Parent != null) { m_Parent.m_Children.Remove(this); m_Parent.m_Children.Add(this); } }
         public void SetParent(Transform p) { SetParent(p, true); }
         public void SetParent(Transform p, bool worldPositionStays)
         {
