@@ -321,7 +321,7 @@ public static class MenuScene
                 button.gameObject.AddComponent<DataTaskKillEnemy>().killEnemy = new KillEnemy();
             else if (i == 1)
                 button.gameObject.AddComponent<DataTaskTime>().taskTime = new ObjectTaskTime { minute = 1, seconds = 0 };
-            else if (i == 2)
+            else if (i == 2) // The person falls to any zombie's first hit, so it needs the player's guard.
                 button.gameObject.AddComponent<DataTaskProtect>().protect = new Protect { hp = 5 };
             else
                 button.gameObject.AddComponent<DataBoss>().boss = new Boss { bossIndex = i - 3 };
