@@ -40,11 +40,10 @@ public static partial class GamePrefabs
 
     /// <summary>
     /// Walks to the player and, within 8 units, lobs shells: its head's attack clip sends InitBullet each loop.
-    /// It walks along its own right by -moveSpeed, so a negative speed walks left, toward the player.
     /// </summary>
     static GameObject Boss1()
     {
-        BossController boss = BossRoot<BossController>("Boss1", 300, 10, -1f);
+        BossController boss = BossRoot<BossController>("Boss1", 300, 10, 1f);
         boss.posInitBlood = Mark("PosInitBlood", boss.transform, 0, 2);
         boss.hpGround = HpBar(boss.transform, 3.4f, 1f, out boss.hpObject);
         boss.boxCollider = boss.GetComponent<BoxCollider2D>();

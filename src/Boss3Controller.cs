@@ -128,7 +128,7 @@ public class Boss3Controller : Body
     }
     void Die()
     {
-        StopCoroutine(nameof(Attack));
+        StopAllCoroutines();
         boxCollider.enabled = false;
         hpObject.SetActive(false);
         hpGround.SetActive(false);

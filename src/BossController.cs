@@ -48,9 +48,9 @@ public class BossController : Body
         {
             return;
         }
-        // Moves along local right; the negative speed on left gives that, and the flipped x scale
-        // of FlipBody turns it toward the player.
-        transform.Translate(Vector3.left * (-moveSpeed) * Time.deltaTime);
+        // Translate ignores scale, so the x scale that FlipBody sets (1 when the player is on the
+        // left) gives the direction toward the player.
+        transform.Translate(Vector3.left * (transform.localScale.x * moveSpeed) * Time.deltaTime);
     }
     bool CheckPositionPlayerLeft()
     {

@@ -53,8 +53,7 @@ public class ChoseItemInGame : MonoBehaviour {
 		switch(dataBoostItem.boostType)
 		{
 		case BoostType.Ammor25:
-			// The 25 ammo boost grants 20 ammo.
-			PlayerController.Instance.BuffAmmor (20);
+			PlayerController.Instance.BuffAmmor (25);
 			break;
 		case BoostType.Ammor50:
 			PlayerController.Instance.BuffAmmor (50);

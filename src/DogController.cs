@@ -26,9 +26,9 @@ public class DogController : Body
 	GameObject objTarget;
 	float countTimeDamageStay;
 	/// <summary>
-	/// Once the game is finished, a dog more than 1 unit from the camera is turned off.
+	/// Once the game is finished, a dog more than 20 units from the camera is turned off.
 	/// </summary>
-	private float m_DistanceLimit = 1f;
+	private float m_DistanceLimit = 20f;
 	// Use this for initialization
 	void OnEnable () 
 	{
@@ -114,12 +114,12 @@ public class DogController : Body
 		}
 		if(col.gameObject.layer == LayerDefind.BULLET)
 		{
-			// While a bullet stays inside, damage is applied again whenever the timer reaches
-			// zero; the timer resets only in Init, so after the first time it hits once on every
-			// frame.
+			// While a bullet stays inside, damage is applied again each time 0.1 s of stay has
+			// been counted.
 			countTimeDamageStay -= Time.deltaTime;
 			if(countTimeDamageStay <= 0)
 			{
+				countTimeDamageStay = 0.1f;
 				float dame = col.gameObject.GetComponent<Bullet>().damage;
 				weaponCurrent = col.gameObject.GetComponent<Bullet>().weaponType;
 				CheckHp(dame);

@@ -15,7 +15,7 @@ public class ItemManager : MonoBehaviour {
 		int ran = Random.Range(0, sumRatio);
 		foreach(Item item in  listRatio){
 			ran = ran - item.ratio;
-			if(ran <= 0){
+			if(ran < 0){
 				return item.nameItem;
 			}
 		}
@@ -30,7 +30,7 @@ public class ItemManager : MonoBehaviour {
 		int ran = Random.Range(0, sumRatio);
 				for(int i = 1 ; i < listRatio.Length;  i++ ){
 			ran = ran - listRatio[i].ratio;
-			if(ran <= 0){
+			if(ran < 0){
 				return listRatio[i].nameItem;
 			}
 		}

@@ -25,14 +25,20 @@ public class LuckyMachine : MonoBehaviour
     private void OnEnable()
     {
         UpdateStateButtonSpin();
+        // A spin cut off by closing the panel (its buttons still off) spins again and pays out.
+        if (!btnFree.GetComponent<Button>().interactable || !btnGem.GetComponent<Button>().interactable)
+        {
+            StartCoroutine(Spin());
+        }
     }
 
     public void ButtonSpinFree()
     {
         Singleton<SoundManager>.Instance.PlaySoundButtonClick();
-        // Free-spin button stays disabled until ScaleGift re-enables both buttons, which blocks a
-        // second spin mid-animation.
+        // Both spin buttons stay disabled until ScaleGift re-enables them, which blocks a second
+        // spin mid-animation.
         btnFree.GetComponent<Button>().interactable = false;
+        btnGem.GetComponent<Button>().interactable = false;
         // The card is spent and saved before the spin plays, so leaving mid-spin still consumes
         // it.
         TSingleton<DataGame>.Instance.cardFree--;
@@ -139,7 +145,7 @@ public class LuckyMachine : MonoBehaviour
 
     /// <summary>
     /// Weighted pick over listRatio. Random.Range(0, 110) yields 0..109; the first slot whose
-    /// running subtraction reaches 0 or below wins.
+    /// running subtraction goes below 0 wins.
     /// </summary>
     private int GetIndexByRatio()
     {
@@ -153,9 +159,8 @@ public class LuckyMachine : MonoBehaviour
         for (int i = 0; i < listRatio.Length; i++)
         {
             rd -= listRatio[i];
-            // Using <= means rd = 0 on the first draw also lands on slot 0, so slot 0 covers 31 of
-            // 110 values and the last slot only 4.
-            if (rd <= 0)
+            // Slot 0 covers the 30 draws 0..29 and the last slot the 5 draws 105..109.
+            if (rd < 0)
             {
                 return i;
             }

@@ -201,9 +201,8 @@ public class PlayerController : Body
         // The ratio is taken before hp is clamped, so the bar can be sent a negative value on the
         // killing hit.
         float _ratioHp = hp / hpMax;
-        // Only strictly negative hp starts Die; hp landing exactly on 0 leaves the player alive at
-        // zero.
-        if (hp < 0)
+        // Hp reaching 0 starts Die.
+        if (hp <= 0)
         {
             hp = 0;
             StartCoroutine(Die());

@@ -33,7 +33,7 @@ public class TimeToLive : MonoBehaviour
             float left = -Camera.main.transform.position.x + height + 2;
             float x = this.gameObject.transform.position.x;
             float y = this.gameObject.transform.position.y;
-            if (x > right || x < -left || y > height || y < -height)
+            if (x > right || x < -left || y > height || y < height - 2 * Camera.main.orthographicSize)
             {
                 this.gameObject.SetActive(false);
             }

@@ -160,11 +160,12 @@ public class ZombieController : Body {
 			bodyEnemy.Stand();
 			isAttack = true;
 		}
-		// A bullet staying in the trigger deals damage only after 0.1 s of stay time has been
-		// counted since Init.
+		// A bullet staying in the trigger deals damage each time 0.1 s of stay time has been
+		// counted.
 		if(col.gameObject.layer == LayerDefind.BULLET){
 			countTimeDamageStay -= Time.deltaTime;
 			if(countTimeDamageStay <= 0){
+				countTimeDamageStay = 0.1f;
 				float damageReceived = col.gameObject.GetComponent<Bullet>().damage;
 				weaponCurrent = col.gameObject.GetComponent<Bullet>().weaponType;
 				CheckHp(damageReceived);

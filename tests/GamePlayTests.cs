@@ -282,6 +282,27 @@ public class GamePlayTests : Play
         Assert.True(Shown("Coin"));
     }
 
+    // ---- Rules: a beam that stays inside a zombie or a dog hits it once as it enters and then once each
+    // 0.1 s, not on every frame.
+    [Theory]
+    [InlineData(0, "Zombie2")]
+    [InlineData(1, "Dog")]
+    public void ABeamStayingInAnEnemy_HitsItEveryTenthOfASecond(int mission, string enemy)
+    {
+        PlayerPrefs.SetInt(Config.LevelGame, mission);
+        Equip(0, WeaponPlayer.GunLazer);
+        ToMission(mission);
+        Random.InitState(3);
+        Until(() => Alive().Count == 1);
+        Body body = Alive()[0].GetComponent<Body>();
+        Assert.Equal(enemy, body.name);
+        Until(() => Math.Abs(body.transform.position.x - X("Player")) < 1.5f);
+        float hp = body.hp;
+        Run(body.transform.position.x < X("Player") ? "press A" : "press D", "press J", "frames 27");
+        Assert.False(body.isDie);
+        Assert.Equal(hp - 4 * 5, body.hp);
+    }
+
     // ---- Job 20: the boosts panel: an ammo boost and a health boost, each used once.
     [Fact]
     public void Boosts_RefillAmmoAndHealth_OncePerBoughtBoost()
@@ -292,13 +313,13 @@ public class GamePlayTests : Play
         for (int i = 0; i < 30; i++)
             Run("press J", "frames 4");
         Run("click ItemBoostAmmor25", "frames 1");
-        // 20% of 60 onto 30.
-        Assert.Equal("42", Ammo());
+        // 25% of 60 onto 30.
+        Assert.Equal("45", Ammo());
         Assert.True(Shown("ItemUse"));
         Assert.Contains("TxtAmount \"0\"", Run("show ItemBoostAmmor25"));
         Assert.Equal(0, JsonUtility.FromJson<ObjectJsonSave>(PlayerPrefs.GetString(Config.JsonWeapon)).listDataBoostItem[0].amount);
         Run("click ItemBoostAmmor25", "frames 1");
-        Assert.Equal("42", Ammo());
+        Assert.Equal("45", Ammo());
         Assert.True(Sounded("NotEnoughBullet"));
 
         Until(() => Fill("HpBar") < 0.75f, 3000);
@@ -387,8 +408,8 @@ public class GamePlayTests : Play
         Assert.Equal("60", Ammo());
     }
 
-    // ---- Rules: the item draw follows the weights (Coin 60, BigCoin 10, SmallAmmor 20, BigAmmor 10), with
-    // the first entry also taking the draw 0 (ran <= 0, as LuckyMachine's draw); a box's draw leaves the coin out.
+    // ---- Rules: the item draw follows the weights (Coin 60, BigCoin 10, SmallAmmor 20, BigAmmor 10); a box's
+    // draw leaves the coin out.
     [Fact]
     public void ItemDraw_FollowsTheWeights_BoxDrawNeverACoin()
     {
@@ -398,18 +419,18 @@ public class GamePlayTests : Play
         Dictionary<string, int> count = new Dictionary<string, int> { { "Coin", 0 }, { "BigCoin", 0 }, { "SmallAmmor", 0 }, { "BigAmmor", 0 } };
         for (int i = 0; i < 20000; i++)
             count[items.GetNameItem()]++;
-        Assert.InRange(count["Coin"], 12000, 12400);
+        Assert.InRange(count["Coin"], 11800, 12150);
         Assert.InRange(count["BigCoin"], 1850, 2150);
         Assert.InRange(count["SmallAmmor"], 3800, 4200);
-        Assert.InRange(count["BigAmmor"], 1650, 1950);
+        Assert.InRange(count["BigAmmor"], 1870, 2150);
         foreach (string key in new List<string>(count.Keys))
             count[key] = 0;
         for (int i = 0; i < 20000; i++)
             count[items.GetNameItemNotCoin()]++;
         Assert.Equal(0, count["Coin"]);
-        Assert.InRange(count["BigCoin"], 5250, 5750);
+        Assert.InRange(count["BigCoin"], 4750, 5250);
         Assert.InRange(count["SmallAmmor"], 9700, 10300);
-        Assert.InRange(count["BigAmmor"], 4250, 4750);
+        Assert.InRange(count["BigAmmor"], 4750, 5250);
     }
 
     // ---- Rules: experience past the capacity raises the player's level (saved) and the capacity by 200;

@@ -275,6 +275,13 @@ public class MenuTests : Play
         Run("frames 320");
         Assert.True(Shown("PanelNotification"));
         Assert.True(Interactable("ButtonSpinGem"));
+
+        // A spin cut off by leaving the tab spins again when the tab comes back, and pays.
+        Run("click HideNotification", "click ButtonSpinGem", "frames 20", "click ButtonWeapon", "click ButtonReward");
+        Assert.False(Interactable("ButtonSpinGem"));
+        Run("frames 320");
+        Assert.True(Shown("PanelNotification"));
+        Assert.True(Interactable("ButtonSpinGem"));
     }
 
     // Job 9.
@@ -497,11 +504,11 @@ public class MenuTests : Play
         ToMenu();
         Run("click ButtonReward");
         Assert.False(Shown("ButtonSpinFree"));
-        // Slot 0 (weight 30) takes draws 0 to 30, slot 1 (weight 20) draws 31 to 50.
-        UnityEngine.Random.InitState(47); // draws 30
+        // Slot 0 (weight 30) takes draws 0 to 29, slot 1 (weight 20) draws 30 to 49.
+        UnityEngine.Random.InitState(24); // draws 29
         Run("click ButtonSpinGem", "frames 320");
         Assert.Equal("You got 1 item redure 25% ammor", In("PanelNotification", "TxtDescription"));
-        UnityEngine.Random.InitState(114); // draws 31
+        UnityEngine.Random.InitState(47); // draws 30
         Run("click HideNotification", "click ButtonSpinGem", "frames 320");
         Assert.Equal("You got 1 item redure 50% ammor", In("PanelNotification", "TxtDescription"));
         Assert.Equal(1, Data.gem);

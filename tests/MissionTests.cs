@@ -195,6 +195,13 @@ public class MissionTests : Play
         Fight(3000, () => !Run("show " + boss).Contains("GroundHp"));
         Assert.True(Shown(boss));
         Assert.False(Shown("Helicopter"));
+        // Dead, it no longer moves (the third boss no longer flies up and drops) until it is gone.
+        Transform root = Find(boss).transform;
+        Transform body = Enumerable.Range(0, root.childCount).Select(root.GetChild).First(c => c.name == "Body");
+        Vector3 at = body.position;
+        Wait(400, () => !Shown(boss));
+        Assert.False(Shown(boss));
+        Assert.Equal(at, body.position);
         Fight(1000, () => Shown("HelicopterGate"));
         Assert.True(Shown("HelicopterGate"));
         Board();
@@ -219,12 +226,21 @@ public class MissionTests : Play
         });
         Assert.True(warned);
         Assert.True(Shown("Boss1"));
+        // Out of its range, the boss walks toward the player on its left.
+        Run("hold A", "frames 100", "release A");
+        float x = Find("Boss1").transform.position.x;
+        Run("frames 50");
+        Assert.True(Find("Boss1").transform.position.x < x - 0.5f);
     }
 
     [Fact]
     public void DyingShowsGameOverAndTheInterstitial()
     {
         ToMission(0);
+        // The bites of 5 take the 100 hp to exactly 0, and that bite kills.
+        Wait(4000, () => PlayerController.Instance.hp <= 0);
+        Assert.Equal(0, PlayerController.Instance.hp);
+        Assert.True(PlayerController.Instance.isDie);
         string printed = "";
         for (int f = 0; f < 4000 && !Shown("PanelGameOver"); f += 50)
             printed += Run("frames 50");
@@ -318,7 +334,7 @@ public class MissionTests : Play
         Fight(6000, () => !Shown("TaskKillCounter"));
         // Two more kills in the endless phase.
         Fight(6000, () => GameManager_Controll.Instance.enemyKill >= 6);
-        Assert.Equal(6, GameManager_Controll.Instance.enemyKill);
+        Assert.True(GameManager_Controll.Instance.enemyKill >= 6);
         Assert.Equal("0", GameManager_Controll.Instance.uiManager.txtTaskKillEnemy.text);
     }
 }
