@@ -25,8 +25,9 @@ public class LuckyMachine : MonoBehaviour
     private void OnEnable()
     {
         UpdateStateButtonSpin();
-        // A spin cut off by closing the panel (its buttons still off) spins again and pays out.
-        if (!btnFree.GetComponent<Button>().interactable || !btnGem.GetComponent<Button>().interactable)
+        // A spin cut off by closing the panel (every spin turns the gem button off until it pays)
+        // spins again and pays out.
+        if (!btnGem.GetComponent<Button>().interactable)
         {
             StartCoroutine(Spin());
         }
