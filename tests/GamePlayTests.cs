@@ -6,8 +6,8 @@ using Random = UnityEngine.Random;
 using Xunit;
 
 /// <summary>
-/// Issue 6 jobs 14-21 (a mission from the menu, weapons, roll, zombies, dogs, pickups, boosts, boxes
-/// and gas) and the rules they rest on, played through the Game scene.
+/// A mission from the menu, weapons, roll, zombies, dogs, pickups, boosts, boxes and gas, and the
+/// rules they rest on, played through the Game scene.
 /// </summary>
 public class GamePlayTests : Play
 {
@@ -88,7 +88,7 @@ public class GamePlayTests : Play
         Run("release " + key, "frames 1");
     }
 
-    // ---- Job 14: a mission from the menu: the briefing stops time, then walking and the camera.
+    // ---- A mission from the menu: the briefing stops time, then walking and the camera.
     [Fact]
     public void MissionFromMenu_BriefingStopsTime_ThenPlayerWalksAndCameraFollows()
     {
@@ -121,7 +121,7 @@ public class GamePlayTests : Play
         Assert.InRange(X("MainCamera"), -3.6f, -3.5f);
     }
 
-    // ---- Job 15: each weapon attacks (the guns equipped through saved data) and spends its ammo.
+    // ---- Each weapon attacks (the guns equipped through saved data) and spends its ammo.
     [Fact]
     public void EachWeapon_Attacks_AndSpendsItsAmmo()
     {
@@ -159,7 +159,7 @@ public class GamePlayTests : Play
         Assert.False(Shown("HammerHitBox"));
     }
 
-    // ---- Job 15: running out of ammo: a gun stops firing at 0; a beam switches itself off when its
+    // ---- Running out of ammo: a gun stops firing at 0; a beam switches itself off when its
     // ammo ends, before its clip does.
     [Fact]
     public void OutOfAmmo_GunDoesNotFire_BeamStopsItself()
@@ -182,7 +182,7 @@ public class GamePlayTests : Play
         Assert.False(Shown("BeamIce"));
     }
 
-    // ---- Job 16: the dodge roll (body hidden, about 3.2 units on) and its two-second cooldown.
+    // ---- The dodge roll (body hidden, about 3.2 units on) and its two-second cooldown.
     [Fact]
     public void DodgeRoll_MovesThePlayer_ThenWaitsForItsCooldown()
     {
@@ -205,7 +205,7 @@ public class GamePlayTests : Play
         Assert.InRange(X("Player"), -0.1f, 0.1f);
     }
 
-    // ---- Job 17: a zombie spawns, walks in and bites, dies to the gun: score, experience, kill task, drop.
+    // ---- A zombie spawns, walks in and bites, dies to the gun: score, experience, kill task, drop.
     [Fact]
     public void Zombie_SpawnsAndBites_DiesForScoreExperienceAndADrop()
     {
@@ -234,7 +234,7 @@ public class GamePlayTests : Play
         Assert.False(zombie.activeSelf);
     }
 
-    // ---- Job 19: walking into a dropped coin and a dropped ammo box (the drops drawn from fixed seeds).
+    // ---- Walking into a dropped coin and a dropped ammo box (the drops drawn from fixed seeds).
     [Fact]
     public void CoinAndAmmoPickups_AddCoinsAndBullets()
     {
@@ -260,7 +260,7 @@ public class GamePlayTests : Play
         Assert.Equal((bullets + 18).ToString(), Ammo());
     }
 
-    // ---- Job 18: a dog runs in, bites every half second, dies to the gun and drops a coin.
+    // ---- A dog runs in, bites every half second, dies to the gun and drops a coin.
     [Fact]
     public void Dog_Bites_DiesForScoreAndACoin()
     {
@@ -303,7 +303,7 @@ public class GamePlayTests : Play
         Assert.Equal(hp - 4 * 5, body.hp);
     }
 
-    // ---- Job 20: the boosts panel: an ammo boost and a health boost, each used once.
+    // ---- The boosts panel: an ammo boost and a health boost, each used once.
     [Fact]
     public void Boosts_RefillAmmoAndHealth_OncePerBoughtBoost()
     {
@@ -330,7 +330,7 @@ public class GamePlayTests : Play
         Assert.Equal(1f, Fill("HpBar"));
     }
 
-    // ---- Job 21: the hammer breaks a box (into a drop that is not a coin) and sets off gas, whose
+    // ---- The hammer breaks a box (into a drop that is not a coin) and sets off gas, whose
     // blast kills the zombie beside it.
     [Fact]
     public void HammerBreaksBoxIntoAnItem_GasExplodesKillingAZombie()

@@ -5,7 +5,7 @@ using UnityEngine.UI;
 using Xunit;
 
 /// <summary>
-/// The splash and the menu: one test for each menu job of the test issue (1-13, 28), then the rules they rest on.
+/// The splash and the menu: one test for each thing they do, then the rules they rest on.
 /// </summary>
 public class MenuTests : Play
 {
@@ -53,7 +53,6 @@ public class MenuTests : Play
         ToMenu();
     }
 
-    // Job 1.
     [Fact]
     public void SplashPlayOpensTheMenu()
     {
@@ -65,7 +64,6 @@ public class MenuTests : Play
         Assert.True(Shown("Menu"));
     }
 
-    // Job 2.
     [Fact]
     public void MenuStartShowsSavedMoneyAndScoreOnTheMapTabAndAsksForARatingOnTheFourthStart()
     {
@@ -90,7 +88,6 @@ public class MenuTests : Play
         Assert.False(Shown("PanelRateGame"));
     }
 
-    // Job 3.
     [Fact]
     public void ShopTabsAndPanelsSwitch()
     {
@@ -124,7 +121,6 @@ public class MenuTests : Play
         Assert.False(Shown("PanelIAPCoin"));
     }
 
-    // Job 4.
     [Fact]
     public void WeaponsUpgradeWithCoinsAndUnlockWithGemsOrShowTheNotEnoughPanel()
     {
@@ -156,7 +152,6 @@ public class MenuTests : Play
         Assert.False(Shown("PanelNotEnough"));
     }
 
-    // Job 5.
     [Fact]
     public void AWeaponIsEquippedIntoASlotAndTheFourthSlotUnlocksWithGems()
     {
@@ -188,7 +183,6 @@ public class MenuTests : Play
         Assert.Equal("None", BoxSprite(0));
     }
 
-    // Job 6.
     [Fact]
     public void ABoostIsBoughtWithCoins()
     {
@@ -207,7 +201,6 @@ public class MenuTests : Play
         Assert.False(Shown("PanelNotEnough"));
     }
 
-    // Job 7.
     [Fact]
     public void AMissionIsChosenOnTheMapWithItsStarsLocksAndStarNeeds()
     {
@@ -241,7 +234,6 @@ public class MenuTests : Play
         Assert.Equal("Zombie1", TaskManager.instance.listDataInitEnemy[0].nameEnemy);
     }
 
-    // Job 8.
     [Fact]
     public void TheLuckyMachineSpinsFreeThenForGemsAndPaysItsRewards()
     {
@@ -284,7 +276,6 @@ public class MenuTests : Play
         Assert.True(Interactable("ButtonSpinGem"));
     }
 
-    // Job 9.
     [Fact]
     public void MusicAndSoundAreSwitchedOffAndOnInTheSettings()
     {
@@ -307,7 +298,6 @@ public class MenuTests : Play
         Assert.Equal(1f, SoundManager.Instance.audioSourceBgMusic.volume);
     }
 
-    // Job 10.
     [Fact]
     public void TheMenuTutorialRunsStepByStepOnTheFirstStart()
     {
@@ -327,7 +317,6 @@ public class MenuTests : Play
         Assert.False(Shown("TutorialMenu"));
     }
 
-    // Job 11.
     [Fact]
     public void EscapeAsksToQuitNoClosesTheDialogAndYesQuits()
     {
@@ -344,7 +333,6 @@ public class MenuTests : Play
         Assert.True(Engine.QuitRequested);
     }
 
-    // Job 12.
     [Fact]
     public void PacksAddGemsAndCoinsOnlyWhenPaidAndTheFreePacksPayAfterTheVideo()
     {
@@ -373,7 +361,6 @@ public class MenuTests : Play
         Assert.Equal("325", TextOf("TxtGem"));
     }
 
-    // Job 13.
     [Fact]
     public void TheLoginButtonSignsIn()
     {
@@ -383,7 +370,6 @@ public class MenuTests : Play
         Assert.True(Social.localUser.authenticated);
     }
 
-    // Job 28.
     [Fact]
     public void ProgressIsKeptAcrossRestarts()
     {

@@ -5,7 +5,7 @@ using UnityEngine.UI;
 using Xunit;
 
 /// <summary>
-/// Issue 6, jobs 22-27: the four tasks to the helicopter and mission complete, dying, pause, and the rules
+/// The four tasks to the helicopter and mission complete, dying, pause, and the rules
 /// they rest on (stars, unlocking, the clock, the kill counter, the boss's entry).
 /// </summary>
 public class MissionTests : Play
