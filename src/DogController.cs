@@ -269,11 +269,11 @@ public class DogController : Body
 	/// <summary>
 	/// Checks the hp.
 	/// </summary>
-	/// <param name="hpIn">Hp in.</param>
-	void CheckHp(float hpIn)
+	/// <param name="damageIn">Damage in.</param>
+	void CheckHp(float damageIn)
 	{
 		// Health is clamped at 0, so the health bar scale never goes negative.
-		hp -= hpIn;
+		hp -= damageIn;
 		if(hp <= 0)
 		{
 			hp = 0;
@@ -292,8 +292,8 @@ public class DogController : Body
 		dogBody.gameObject.SetActive(false);
 		GameManager_Controll.Instance.enemyKill++;
 		GameManager_Controll.Instance.AddScore(score);
-		Vector3 pigPos = new Vector3(transform.position.x, transform.position.y + 1f, transform.position.z);
-		PoolManager.Instance.GetFreeObject(NameObject.Coin, pigPos, true);
+		Vector3 coinPos = new Vector3(transform.position.x, transform.position.y + 1f, transform.position.z);
+		PoolManager.Instance.GetFreeObject(NameObject.Coin, coinPos, true);
 		switch(weaponCurrent)
 		{
 		case Weapon.BulletCon: typeDie = TypeDie.Normal; Singleton<SoundManager>.Instance.PlayClip(SoundType.DieNormal0);

@@ -43,18 +43,18 @@ public class HandShotGun : MonoBehaviour
 
     private void InitCaseBullet()
     {
-        GameObject bullet = PoolManager.Instance.GetFreeObject(NameObject.CaseBulletShotGun, posInitCaseBullet.position, true);
+        GameObject caseBullet = PoolManager.Instance.GetFreeObject(NameObject.CaseBulletShotGun, posInitCaseBullet.position, true);
 
-        Rigidbody2D rigi = bullet.GetComponent<Rigidbody2D>();
+        Rigidbody2D rigi = caseBullet.GetComponent<Rigidbody2D>();
 
-        float po1 = Random.Range(1f, 3f);
-        float po2 = Random.Range(2f, 4f);
+        float speedX = Random.Range(1f, 3f);
+        float speedY = Random.Range(2f, 4f);
 
         // Casing is ejected away from the facing at 1–3 by 2–4 speed.
         if (PlayerController.Instance.playerIsRight)
         {
-            po1 *= -1;
+            speedX *= -1;
         }
-        rigi.velocity = new Vector2(po1, po2);
+        rigi.velocity = new Vector2(speedX, speedY);
     }
 }

@@ -72,7 +72,7 @@ public class LuckyMachine : MonoBehaviour
 
     IEnumerator Spin()
     {
-        int temp = 0;
+        int lastIndex = 0;
         int count = 50;
         int rd = 0;
 
@@ -89,12 +89,12 @@ public class LuckyMachine : MonoBehaviour
             {
                 rd = Random.Range(0, listItem.Length);
 
-            } while (rd == temp);
+            } while (rd == lastIndex);
 
             SetDefaultScale();
 
             listItem[rd].transform.localScale = Vector3.one * 0.8f;
-            temp = rd;
+            lastIndex = rd;
             yield return new WaitForSeconds(0.05f);
         }
         SetDefaultScale();

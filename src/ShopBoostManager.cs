@@ -30,18 +30,18 @@ public class ShopBoostManager : MonoBehaviour
         {
             // Each entry clones the template; it is activated last so the card is fully filled
             // before it shows.
-            GameObject gameObject = Object.Instantiate<GameObject>(objBoostItemStruct);
-            BoostItem component = gameObject.GetComponent<BoostItem>();
-            component.boostType = current.boostType;
-            component.boostName = current.boostName;
-            component.ratio = current.ratio;
-            component.price = current.price;
-            component.amount = current.amount;
-            component.description = current.description;
-            gameObject.transform.SetParent(this.content);
+            GameObject objBoostItem = Object.Instantiate<GameObject>(objBoostItemStruct);
+            BoostItem boostItem = objBoostItem.GetComponent<BoostItem>();
+            boostItem.boostType = current.boostType;
+            boostItem.boostName = current.boostName;
+            boostItem.ratio = current.ratio;
+            boostItem.price = current.price;
+            boostItem.amount = current.amount;
+            boostItem.description = current.description;
+            objBoostItem.transform.SetParent(this.content);
             // Scale is reset because parenting under the UI content can change it.
-            gameObject.transform.localScale = Vector3.one;
-            gameObject.SetActive(true);
+            objBoostItem.transform.localScale = Vector3.one;
+            objBoostItem.SetActive(true);
         }
     }
 }

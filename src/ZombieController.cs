@@ -298,9 +298,9 @@ public class ZombieController : Body {
 	}
 
 	//Check Hp
-	void CheckHp(float hpIn)
+	void CheckHp(float damageIn)
 	{
-		hp -= hpIn;
+		hp -= damageIn;
 		// Clamping at zero keeps the HP bar scale from going negative; Die ignores repeat calls.
 		if(hp <= 0){
 			hp = 0;
