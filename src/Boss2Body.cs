@@ -44,7 +44,7 @@ public class Boss2Body : BossBody
     }
 
     /// <summary>
-    /// Camera shake plus effect, called from outside this script, likely from the attack animation.
+    /// Animation event of the attack clip: camera shake plus effect.
     /// </summary>
     void Shake()
     {

@@ -33,7 +33,7 @@ public class ObjectWeaponUI : MonoBehaviour
     public Sprite sprStarOn;
     public Image[] listImgStar;
     /// <summary>
-    /// Must agree with the hard-coded 5 in DetecDataPutToUI.
+    /// The highest weapon level.
     /// </summary>
     private int levelMax = 5;
 
@@ -128,7 +128,7 @@ public class ObjectWeaponUI : MonoBehaviour
             this.weaponInfo.isLock = true;
             txtStatus.text = "UNLOCK";
         }
-        else if (weaponInfo.level >= 5)
+        else if (weaponInfo.level >= levelMax)
         {
             imgIconPrice.enabled = false;
             txtPrice.text = "MAX";
