@@ -136,8 +136,7 @@ public class Boss2Controller : Body
     {
         if (col.gameObject.layer == LayerDefind.BULLET)
         {
-            float a = col.gameObject.GetComponent<Bullet>().damage;
-            CheckHp(a);
+            CheckHp(col.gameObject.GetComponent<Bullet>().damage);
             InitBlood();
 
         }
@@ -148,8 +147,7 @@ public class Boss2Controller : Body
     {
         if (col.gameObject.layer == LayerDefind.BULLET)
         {
-            float a = col.gameObject.GetComponent<Bullet>().damage;
-            CheckHp(a);
+            CheckHp(col.gameObject.GetComponent<Bullet>().damage);
         }
     }
     void CheckHp(float damageIn)
@@ -200,12 +198,11 @@ public class Boss2Controller : Body
 
         for (int i = 0; i < 25; i++)
         {
-            float a = i;
-            Invoke(nameof(InitBlood), a / 5f);
+            Invoke(nameof(InitBlood), i / 5f);
             if (i == 24)
             {
                 Singleton<SoundManager>.Instance.PlayClip(SoundType.BossDie0);
-                Invoke(nameof(Hide), a / 5f);
+                Invoke(nameof(Hide), i / 5f);
             }
         }
         yield return new WaitForSeconds(2f);

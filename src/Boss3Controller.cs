@@ -47,8 +47,7 @@ public class Boss3Controller : Body
     {
         if (col.gameObject.layer == LayerDefind.BULLET)
         {
-            float a = col.gameObject.GetComponent<Bullet>().damage;
-            CheckHp(a);
+            CheckHp(col.gameObject.GetComponent<Bullet>().damage);
             InitBlood();
         }
 
@@ -60,8 +59,7 @@ public class Boss3Controller : Body
     {
         if (col.gameObject.layer == LayerDefind.BULLET)
         {
-            float a = col.gameObject.GetComponent<Bullet>().damage;
-            CheckHp(a);
+            CheckHp(col.gameObject.GetComponent<Bullet>().damage);
         }
     }
     void Init()
@@ -145,13 +143,12 @@ public class Boss3Controller : Body
         Singleton<SoundManager>.Instance.PlayClip(SoundType.BossAppear);
         for (int i = 0; i < 25; i++)
         {
-            float a = i;
-            Invoke(nameof(InitBlood), a / 5f);
+            Invoke(nameof(InitBlood), i / 5f);
 
             if (i == 24)
             {
                 Singleton<SoundManager>.Instance.PlayClip(SoundType.BossDie0);
-                Invoke(nameof(Hide), a / 5f);
+                Invoke(nameof(Hide), i / 5f);
             }
         }
         TaskManager.instance.taskBoss.FinishTask();

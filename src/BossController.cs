@@ -107,8 +107,7 @@ public class BossController : Body
         // doing damage every physics step.
         if (col.gameObject.layer == LayerDefind.BULLET)
         {
-            float a = col.gameObject.GetComponent<Bullet>().damage;
-            CheckHp(a);
+            CheckHp(col.gameObject.GetComponent<Bullet>().damage);
             InitBlood();
         }
         if (col.gameObject.layer == LayerDefind.PLAYER)
@@ -125,8 +124,7 @@ public class BossController : Body
     {
         if (col.gameObject.layer == LayerDefind.BULLET)
         {
-            float a = col.gameObject.GetComponent<Bullet>().damage;
-            CheckHp(a);
+            CheckHp(col.gameObject.GetComponent<Bullet>().damage);
         }
     }
     void Die()
@@ -191,12 +189,11 @@ public class BossController : Body
         // 25 blood bursts 0.2 s apart over 0 to 4.8 s; Hide is scheduled with the last one.
         for (int i = 0; i < 25; i++)
         {
-            float a = i;
-            Invoke(nameof(InitBlood), a / 5f);
+            Invoke(nameof(InitBlood), i / 5f);
             if (i == 24)
             {
                 Singleton<SoundManager>.Instance.PlayClip(SoundType.BossDie0);
-                Invoke(nameof(Hide), a / 5f);
+                Invoke(nameof(Hide), i / 5f);
             }
         }
         // The task finishes 2 s after scheduling, which is before Hide runs at 4.8 s.

@@ -25,15 +25,15 @@ public class ChoseItemManagerInGame : MonoBehaviour {
 		{
 			if(item.amount > 0)
 			{
-				GameObject itemObj = Instantiate(itemObjectFrame) as GameObject;
-				ChoseItemInGame wpItem = itemObj.GetComponent<ChoseItemInGame>();
-				wpItem.dataBoostItem = item;
+				GameObject itemObj = Instantiate(itemObjectFrame);
+				ChoseItemInGame itemSlot = itemObj.GetComponent<ChoseItemInGame>();
+				itemSlot.dataBoostItem = item;
 				itemObj.transform.SetParent(content);
 				itemObj.transform.localScale = Vector3.one;
 				// The sprite array is indexed by the boost type value, so its order must match the
 				// BoostType enum.
-				wpItem.sprImage = listSpriteItem[(int)wpItem.dataBoostItem.boostType];
-				wpItem.img.SetNativeSize();
+				itemSlot.sprImage = listSpriteItem[(int)itemSlot.dataBoostItem.boostType];
+				itemSlot.img.SetNativeSize();
 				//set Active...
 				itemObj.SetActive(true);
 			}

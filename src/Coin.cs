@@ -21,14 +21,14 @@ public class Coin : Item {
 
 	void OnCollisionEnter2D(Collision2D other)
 	{
-		if(other.gameObject.layer == (int)LayerDefind.PLAYER)
+		if(other.gameObject.layer == LayerDefind.PLAYER)
 		{
 			// Freezes the coin when the player touches it so it stops falling while its text is
 			// shown.
 			rigi.isKinematic = true;
 			ShowTextCoin();
 		}
-		if(other.gameObject.layer == (int)LayerDefind.LAND && countSound > 0)
+		if(other.gameObject.layer == LayerDefind.LAND && countSound > 0)
 		{
 			countSound--;
 			Singleton<SoundManager>.Instance.PlayClip(SoundType.CoinDrop);

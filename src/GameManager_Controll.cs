@@ -260,8 +260,8 @@ public class GameManager_Controll : MonoBehaviour
             return;
         }
 
-        Vector3 vector3 = new Vector3(player.transform.position.x, 0, -20);
-        cameraMain.transform.position = Vector3.MoveTowards(cameraMain.transform.position, vector3, 20 * Time.deltaTime);
+        Vector3 cameraTarget = new Vector3(player.transform.position.x, 0, -20);
+        cameraMain.transform.position = Vector3.MoveTowards(cameraMain.transform.position, cameraTarget, 20 * Time.deltaTime);
     }
 
     /// <summary>
@@ -275,8 +275,7 @@ public class GameManager_Controll : MonoBehaviour
             if (player.transform.position.x > cameraMain.transform.position.x)
             {
                 checkLeft = false;
-                Vector3 vector3 = new Vector3(player.transform.position.x, 0, -20);
-                cameraMain.transform.position = vector3;
+                cameraMain.transform.position = new Vector3(player.transform.position.x, 0, -20);
             }
         }
     }
@@ -288,8 +287,7 @@ public class GameManager_Controll : MonoBehaviour
             if (player.transform.position.x < cameraMain.transform.position.x)
             {
                 checkRight = false;
-                Vector3 vector3 = new Vector3(player.transform.position.x, 0, -20);
-                cameraMain.transform.position = vector3;
+                cameraMain.transform.position = new Vector3(player.transform.position.x, 0, -20);
             }
         }
     }
@@ -391,9 +389,7 @@ public class GameManager_Controll : MonoBehaviour
         float y = Random.Range(listPosInit[1].transform.position.y, listPosInit[0].transform.position.y);
 
         // z is tied to y so lower enemies sort in front.
-        Vector3 pos = new Vector3(listPosInit[rdPos].transform.position.x, y, y * 5);
-
-        return pos;
+        return new Vector3(listPosInit[rdPos].transform.position.x, y, y * 5);
     }
 
     private void UpdateListEnemy()
@@ -451,14 +447,14 @@ public class GameManager_Controll : MonoBehaviour
     {
         int rd = 0;
         int amount = 0;
-        int timeTemp = 50;
+        int triesLeft = 50;
         do
         {
             rd = Random.Range(0, listDataInitEnemy.Length);
             Debug.Log("rd = " + rd);
             amount = listDataInitEnemy[rd].amount;
-            timeTemp--;
-            if (timeTemp == 0)
+            triesLeft--;
+            if (triesLeft == 0)
             {
                 return listDataInitEnemy[0].nameEnemy;
             }
